@@ -9,8 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Media3D;
-using WPFtest;
-using ShinLayout;
 using Shisen.Properties;
 
 namespace Shisen
@@ -600,6 +598,8 @@ public partial class MainWindow : Window
 			A14.Header = ShiNLS.GetString(188, ShiNLS.curLanguage);
 			A141.Header = ShiNLS.GetString(190, ShiNLS.curLanguage);
 			A142.Header = ShiNLS.GetString(191, ShiNLS.curLanguage);
+			for (int set = 2; set < 20; set++)
+				TileSetItems()[set].Header = ShiNLS.GetString(298 + set, ShiNLS.curLanguage);
 			this.A15.Header = ShiNLS.GetString(245, ShiNLS.curLanguage);
 			// All language items are cleared first, so exactly one is checked after the switch
 			// below.

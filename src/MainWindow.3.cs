@@ -12,7 +12,7 @@ using System.Windows.Resources;
 
 namespace Shisen
 {
-    public partial class MainWindow : Window, System.Windows.Markup.IComponentConnector
+    public partial class MainWindow : Window
     {
         
         // x14MenueItem
@@ -590,7 +590,7 @@ namespace Shisen
                 // 10 holds this round's entry while it is compared and inserted. WriteHighScores
                 // never writes slot 10.
                 MainWindow.highscore = new MainWindow.HighScore[11];
-                this.PauseTimer = true;
+                PauseTimer = true;
                 Terminate = false;
                 playerName.ShowDialog();
                 // DialogResult is a nullable bool, and only an explicit true counts as accepting

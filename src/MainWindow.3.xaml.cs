@@ -492,9 +492,9 @@ namespace Shisen
 						// tsOrdinal selects a row of TileLeft, TileBottom and TileRight. Each row
 						// holds the alpha, red, green and blue bytes in that order, so tsOrdinal
 						// must be within the row count.
-						myLeftBrush = new SolidColorBrush(Color.FromArgb(TileLeft[tsOrdinal, 0], TileLeft[tsOrdinal, 1], TileLeft[tsOrdinal, 2], TileLeft[tsOrdinal, 3]));
-						myBottomBrush = new SolidColorBrush(Color.FromArgb(TileBottom[tsOrdinal, 0], TileBottom[tsOrdinal, 1], TileBottom[tsOrdinal, 2], TileBottom[tsOrdinal, 3]));
-						myRightBrush = new SolidColorBrush(Color.FromArgb(TileRight[tsOrdinal, 0], TileRight[tsOrdinal, 1], TileRight[tsOrdinal, 2], TileRight[tsOrdinal, 3]));
+						myLeftBrush = new SolidColorBrush(Color.FromArgb((byte)TileLeft[tsOrdinal, 0], (byte)TileLeft[tsOrdinal, 1], (byte)TileLeft[tsOrdinal, 2], (byte)TileLeft[tsOrdinal, 3]));
+						myBottomBrush = new SolidColorBrush(Color.FromArgb((byte)TileBottom[tsOrdinal, 0], (byte)TileBottom[tsOrdinal, 1], (byte)TileBottom[tsOrdinal, 2], (byte)TileBottom[tsOrdinal, 3]));
+						myRightBrush = new SolidColorBrush(Color.FromArgb((byte)TileRight[tsOrdinal, 0], (byte)TileRight[tsOrdinal, 1], (byte)TileRight[tsOrdinal, 2], (byte)TileRight[tsOrdinal, 3]));
 						side3.Material = new DiffuseMaterial(myBottomBrush);
 						side4.Material = new DiffuseMaterial(myRightBrush);
 						side6.Material = new DiffuseMaterial(myLeftBrush);

@@ -345,6 +345,8 @@ namespace Shisen
             toolStripStatusLabel3 = new TextBlock();
             toolStripStatusLabel3.Name = "toolStripStatusLabel3";
             panel.Children.Add(toolStripStatusLabel3);
+
+            SetLayout();
         }
 
         /// <summary>

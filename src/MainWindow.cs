@@ -30,6 +30,8 @@ namespace Shisen
 
             if (TouchHoldTimerFired)
             { return; }
+            // A tap that the hold timer has not turned into a right click is a left click.
+            VisualTreeHelper.HitTest(myViewport, null, HTResult, hitParams);
         }
         // if we don't get TouchUp before the timer expires, TouchHold will be called
         private void TouchHold(object obj)
