@@ -217,6 +217,8 @@ namespace Shisen
                 RemoveMarker(firstMarker.ordinal);
             ClearUndoRedo();
             Starttime = 0;
+            // The new game's clock runs, even after a win whose name dialog showed no table.
+            PauseTimer = false;
             if (idTimer3 != null)
                 idTimer3.Dispose();
             idTimer3 = new Timer(Clock, null, 1000, 1000);
