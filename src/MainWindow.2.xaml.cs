@@ -632,23 +632,11 @@ namespace Shisen
             }
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.I))
             {
-                if (this.Solvable(false))
-                {
-                    solvableDlg dlg = new solvableDlg();
-                    dlg.ShowDialog();
-                }
-                else
-                {
-                    NotsolvableDlg dlg = new NotsolvableDlg();
-                    dlg.ShowDialog();
-                }
+                SolvableStripButton_Click(null, null);
             }
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.N))
             {
-                // The running idTimer3 is disposed before a new game is dealt.
-                this.idTimer3.Dispose();
-                this.NewGame();
-                this.ShowBoard(true);
+                NewButton_Click(null, null);
             }
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.S))
             {
@@ -660,11 +648,7 @@ namespace Shisen
             }
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.F11))
             {
-                // High scores are reread into a fresh table of 11 entries before the dialog opens.
-                highscore = new HighScore[11];
-                HsCount = ReadHighScores();
-                HofDlg hofDlg = new HofDlg(highScoreFocusItem);
-                hofDlg.ShowDialog();
+                HofButton_Click(null, null);
             }
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.F12))
             {

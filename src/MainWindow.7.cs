@@ -286,6 +286,7 @@ namespace Shisen
 
         private void NewButton_Click(object sender, MouseButtonEventArgs e)
         {
+            // The running idTimer3 is disposed before a new game is dealt.
             this.idTimer3.Dispose();
             this.NewGame();
             this.ShowBoard(true);
@@ -317,6 +318,7 @@ namespace Shisen
 
         private void HofButton_Click(object sender, MouseButtonEventArgs e)
         {
+            // High scores are reread into a fresh table of 11 entries before the dialog opens.
             highscore = new HighScore[11];
             HsCount = ReadHighScores();
             HofDlg hofDlg = new HofDlg(highScoreFocusItem);
