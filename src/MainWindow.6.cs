@@ -211,10 +211,7 @@ namespace Shisen
                 }
             } while (Settings.Default.unsovableGame && !Solvable(false));
 
-            mark_x = -1;
-            mark_y = -1;
-            while (firstMarker != null)
-                RemoveMarker(firstMarker.ordinal);
+            ClearSelection();
             ClearUndoRedo();
             Starttime = 0;
             // The new game's clock runs, even after a win whose name dialog showed no table.
@@ -307,9 +304,22 @@ namespace Shisen
         /// </summary>
         public void ClearMark(int value)
         {
+            ClearMarks(false, value);
+        }
+
+        /// <summary>
+        /// Clears every mark and its red square.
+        /// </summary>
+        public void ClearMark()
+        {
+            ClearMarks(true, 0);
+        }
+
+        private void ClearMarks(bool all, int value)
+        {
             for (int i = 0; i < X_tiles() * Y_tiles(); i++)
             {
-                if (field[i].m == value)
+                if (all ? field[i].m != 0 : field[i].m == value)
                 {
                     field[i].m = 0;
                     RemoveMarker(i);
@@ -318,18 +328,14 @@ namespace Shisen
         }
 
         /// <summary>
-        /// Clears every mark and its red square.
+        /// Drops the selected tile and takes every red square out of the scene.
         /// </summary>
-        public void ClearMark()
+        private void ClearSelection()
         {
-            for (int i = 0; i < X_tiles() * Y_tiles(); i++)
-            {
-                if (field[i].m != 0)
-                {
-                    field[i].m = 0;
-                    RemoveMarker(i);
-                }
-            }
+            mark_x = -1;
+            mark_y = -1;
+            while (firstMarker != null)
+                RemoveMarker(firstMarker.ordinal);
         }
 
         /// <summary>
@@ -492,10 +498,7 @@ namespace Shisen
         {
             while (CanUndo())
                 DoUndo();
-            mark_x = -1;
-            mark_y = -1;
-            while (firstMarker != null)
-                RemoveMarker(firstMarker.ordinal);
+            ClearSelection();
             Starttime = 0;
             UpdateScore();
             ShowBoard(show);

@@ -276,12 +276,14 @@ namespace Shisen
         /// </summary>
         public void EnableMenu()
         {
-            A123.IsEnabled = CanUndo();
-            Undo.IsEnabled = CanUndo();
-            Undo.Opacity = CanUndo() ? 1 : 0.4;
-            A124.IsEnabled = CanRedo();
-            Redo.IsEnabled = CanRedo();
-            Redo.Opacity = CanRedo() ? 1 : 0.4;
+            bool canUndo = CanUndo();
+            bool canRedo = CanRedo();
+            A123.IsEnabled = canUndo;
+            Undo.IsEnabled = canUndo;
+            Undo.Opacity = canUndo ? 1 : 0.4;
+            A124.IsEnabled = canRedo;
+            Redo.IsEnabled = canRedo;
+            Redo.Opacity = canRedo ? 1 : 0.4;
         }
 
         private void NewButton_Click(object sender, MouseButtonEventArgs e)
