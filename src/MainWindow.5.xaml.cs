@@ -568,9 +568,9 @@ namespace Shisen {
             Properties.Settings.Default.gameMode = 1;
             Properties.Settings.Default.Save ();
             // The flags and the saved mode change before this check, so Solvable runs after the
-            // switch. When it reports false, a new game is dealt and shown. Otherwise the current
-            // board stays.
-            if (!Solvable (false)) {
+            // switch. The current board stays only while it is an untouched deal that is solvable
+            // in the new mode; otherwise a new game is dealt and shown.
+            if (CanUndo () || CanRedo () || !Solvable (false)) {
                 NewGame ();
                 ShowBoard (true);
             }
@@ -595,7 +595,7 @@ namespace Shisen {
             SetAttrButton (false);
             Properties.Settings.Default.gameMode = 2;
             Properties.Settings.Default.Save ();
-            if (!Solvable (false)) {
+            if (CanUndo () || CanRedo () || !Solvable (false)) {
                 NewGame ();
                 ShowBoard (true);
             }
@@ -619,7 +619,7 @@ namespace Shisen {
             SetAttrButton (false);
             Properties.Settings.Default.gameMode = 3;
             Properties.Settings.Default.Save ();
-            if (!Solvable (false)) {
+            if (CanUndo () || CanRedo () || !Solvable (false)) {
                 NewGame ();
                 ShowBoard (true);
             }
@@ -643,7 +643,7 @@ namespace Shisen {
             SetAttrButton (true);
             Properties.Settings.Default.gameMode = 4;
             Properties.Settings.Default.Save ();
-            if (!Solvable (false)) {
+            if (CanUndo () || CanRedo () || !Solvable (false)) {
                 NewGame ();
                 ShowBoard (true);
             }

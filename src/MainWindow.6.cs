@@ -370,12 +370,13 @@ namespace Shisen
         /// <summary>
         /// Takes back the newest move: a removed pair comes back (under gravity or fall with the
         /// tiles that fell onto its cells lifted again), a fallen tile goes back up, and a closed
-        /// gap opens again.
+        /// gap opens again. The selection is dropped first.
         /// </summary>
         public void DoUndo()
         {
             if (!CanUndo())
                 return;
+            ClearSelection();
             Move m = _undo.take(_undo.count() - 1);
             if (m.tile == FROMTO)
             {
@@ -408,12 +409,13 @@ namespace Shisen
         }
 
         /// <summary>
-        /// Plays the newest undone move again.
+        /// Plays the newest undone move again. The selection is dropped first.
         /// </summary>
         public void DoRedo()
         {
             if (!CanRedo())
                 return;
+            ClearSelection();
             Move m = _redo.take(_redo.count() - 1);
             if (m.tile == FROMTO)
             {
