@@ -114,6 +114,8 @@ namespace Shisen
 
         private void MadeMove(int x1, int y1, int x2, int y2)
         {
+            // A take ends a pause first; the demo takes on its timer thread.
+            Dispatcher.Invoke(new myDelegate(EndPause));
             Move move = new Move(x1, y1, x2, y2, GetField(x1, y1), GetOrdinal(x1, y1), GetOrdinal(x2, y2));
             this._undo.append(move);
 

@@ -214,8 +214,12 @@ namespace Shisen
             ClearSelection();
             ClearUndoRedo();
             Starttime = 0;
-            // The new game's clock runs, even after a win whose name dialog showed no table.
+            // The new game's clock runs, even after a win whose name dialog showed no table, and
+            // it starts unpaused: the caller draws the new board, so the depths a pause saved for
+            // the old one are never restored.
             PauseTimer = false;
+            Paused = false;
+            SetPauseStatus();
             if (idTimer3 != null)
                 idTimer3.Dispose();
             idTimer3 = new Timer(Clock, null, 1000, 1000);
@@ -370,12 +374,13 @@ namespace Shisen
         /// <summary>
         /// Takes back the newest move: a removed pair comes back (under gravity or fall with the
         /// tiles that fell onto its cells lifted again), a fallen tile goes back up, and a closed
-        /// gap opens again. The selection is dropped first.
+        /// gap opens again. A pause ends and the selection is dropped first.
         /// </summary>
         public void DoUndo()
         {
             if (!CanUndo())
                 return;
+            EndPause();
             ClearSelection();
             Move m = _undo.take(_undo.count() - 1);
             if (m.tile == FROMTO)
@@ -409,12 +414,13 @@ namespace Shisen
         }
 
         /// <summary>
-        /// Plays the newest undone move again. The selection is dropped first.
+        /// Plays the newest undone move again. A pause ends and the selection is dropped first.
         /// </summary>
         public void DoRedo()
         {
             if (!CanRedo())
                 return;
+            EndPause();
             ClearSelection();
             Move m = _redo.take(_redo.count() - 1);
             if (m.tile == FROMTO)
@@ -494,10 +500,11 @@ namespace Shisen
         }
 
         /// <summary>
-        /// Back to the deal: every move is undone and the clock starts again from 0.
+        /// Back to the deal, unpaused: every move is undone and the clock starts again from 0.
         /// </summary>
         public void RestartGame(bool show)
         {
+            EndPause();
             while (CanUndo())
                 DoUndo();
             ClearSelection();

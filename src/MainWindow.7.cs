@@ -44,8 +44,12 @@ namespace Shisen
 
             Grid.SetRow(myViewport, 2);
             zoom.Orientation = Orientation.Vertical;
+            // The range moves the value into it; Zoom_Changed would save that over the user's
+            // zoom before CheckMenuItem reads it back.
+            zoom.ValueChanged -= Zoom_Changed;
             zoom.Minimum = 0.5;
             zoom.Maximum = 2;
+            zoom.ValueChanged += Zoom_Changed;
             zoom.Margin = new Thickness(0, 8, 4, 8);
             zoom.HorizontalAlignment = HorizontalAlignment.Right;
             zoom.Visibility = Visibility.Hidden;
@@ -323,8 +327,12 @@ namespace Shisen
             // High scores are reread into a fresh table of 11 entries before the dialog opens.
             highscore = new HighScore[11];
             HsCount = ReadHighScores();
+            // The dialog holds the clock and only its OK button releases it; however it closes,
+            // the clock is held as it was before.
+            bool held = PauseTimer;
             HofDlg hofDlg = new HofDlg(highScoreFocusItem);
             hofDlg.ShowDialog();
+            PauseTimer = held;
         }
 
         private void HintButton_Click(object sender, MouseButtonEventArgs e)
@@ -472,17 +480,30 @@ namespace Shisen
         {
             Paused = !Paused;
             if (Paused)
-            {
                 HideTiles();
-                toolStripStatusLabel3.Text = ShiNLS.GetString(34, ShiNLS.curLanguage);
-                toolStripStatusLabel3.ToolTip = ShiNLS.GetString(34, ShiNLS.curLanguage);
-            }
             else
-            {
                 ShowTiles();
-                toolStripStatusLabel3.Text = ShiNLS.GetString(0, ShiNLS.curLanguage);
-                toolStripStatusLabel3.ToolTip = ShiNLS.GetString(0, ShiNLS.curLanguage);
-            }
+            SetPauseStatus();
+        }
+
+        /// <summary>
+        /// A take, an undo, a redo, a restart, a load and a save first end a pause as the Pause
+        /// key does, so ShowTiles puts back the depths HideTiles saved for this same board.
+        /// </summary>
+        void EndPause()
+        {
+            if (Paused)
+                PauseStripMenuItem_Click(null, null);
+        }
+
+        /// <summary>
+        /// The status line shows text 34 while the game is paused, and text 0 otherwise.
+        /// </summary>
+        void SetPauseStatus()
+        {
+            string text = ShiNLS.GetString(Paused ? 34 : 0, ShiNLS.curLanguage);
+            toolStripStatusLabel3.Text = text;
+            toolStripStatusLabel3.ToolTip = text;
         }
 
         void Zoom_Changed(object sender, RoutedPropertyChangedEventArgs<double> e)

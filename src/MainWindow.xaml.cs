@@ -695,6 +695,7 @@ namespace Shisen
 		// count and seven ints per move, marker 4 with redo, marker 25 with Starttime, marker 26
 		// with twelve option ints, then marker 7 with the tile set. LoadBoard checks each marker
 		// in this order.
+		EndPause();		// so that each cube's own depth is written
 		int tmp = 301;		// stamp for file compatibility since first version
 
 		bw.Write( tmp );
@@ -797,6 +798,7 @@ namespace Shisen
 		// is passed on together with the loaded count.
 		int newSize = X_tiles()*Y_tiles();
 
+		EndPause();		// while the saved depths still belong to this board
 		Terminate = false;      // After loading game, this must be changed anyway
 
 		ClearMark();
