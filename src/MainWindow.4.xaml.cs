@@ -572,7 +572,9 @@ namespace Shisen
             {
                 speed = GetDelay();
             }
-            pauseDemo = 2;
+            // A stop (50) given while the demo's link showed stays a stop.
+            if (pauseDemo != 50)
+                pauseDemo = 2;
             DoubleAnimation moveAnimationX = new DoubleAnimation()
             {
                 From = TilePos(oldOrdinal).OffsetX,

@@ -78,8 +78,8 @@ namespace Shisen
         public static bool PauseTimer;
 
         /// <summary>
-        /// Demo() sets it and EndOfGame reads it; it is the DemoUsed setting, which a saved game
-        /// keeps.
+        /// Demo() sets it, NewGame clears it and EndOfGame reads it; it is the DemoUsed setting,
+        /// which a saved game keeps.
         /// </summary>
         public bool DemoUsed
         {
@@ -213,6 +213,7 @@ namespace Shisen
 
             ClearSelection();
             ClearUndoRedo();
+            DemoUsed = false;
             Starttime = 0;
             // The new game's clock runs, even after a win whose name dialog showed no table, and
             // it starts unpaused: the caller draws the new board, so the depths a pause saved for
@@ -352,7 +353,8 @@ namespace Shisen
             {
                 if (marker.ordinal != ordinal)
                     continue;
-                try { allModels.Children.Remove(marker.group); } catch { }
+                // The demo's timer thread clears marks too; the scene is changed on the UI thread.
+                Dispatcher.Invoke(() => allModels.Children.Remove(marker.group));
                 if (previous == null)
                     firstMarker = marker.next;
                 else
@@ -500,7 +502,8 @@ namespace Shisen
         }
 
         /// <summary>
-        /// Back to the deal, unpaused: every move is undone and the clock starts again from 0.
+        /// Back to the deal, unpaused: every move is undone, the clock starts again from 0, and
+        /// the demo's status text goes.
         /// </summary>
         public void RestartGame(bool show)
         {
@@ -509,6 +512,7 @@ namespace Shisen
                 DoUndo();
             ClearSelection();
             Starttime = 0;
+            SetStatus2Text2("");
             UpdateScore();
             ShowBoard(show);
         }

@@ -45,6 +45,15 @@ namespace Shisen.Tests
         }
 
         [Fact]
+        public void TheTimeBelowTheTableIsThePlayersTimeAlone()
+        {
+            // Text 90 stands before the time after every win, whether or not it made the table,
+            // so it names no hall of fame (text 21).
+            foreach (string language in ShiNLS.languageList)
+                Assert.DoesNotContain(ShiNLS.GetString(21, language).ToLowerInvariant(), ShiNLS.GetString(90, language).ToLowerInvariant());
+        }
+
+        [Fact]
         public void MenuTextsSplitIntoItemAndShortcut()
         {
             foreach (string language in ShiNLS.languageList)
