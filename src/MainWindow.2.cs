@@ -723,16 +723,7 @@ public partial class MainWindow : Window
 			attractionStripButton.ToolTip = ShiNLS.GetString(26, ShiNLS.curLanguage);
 			// The status text and its tooltip both show string 34 while the game is paused, and
 			// string 0 otherwise.
-			if ((bool)Paused)
-			{
-				toolStripStatusLabel3.Text = ShiNLS.GetString(34, ShiNLS.curLanguage);
-				toolStripStatusLabel3.ToolTip = ShiNLS.GetString(34, ShiNLS.curLanguage);
-			}
-			else
-			{
-				toolStripStatusLabel3.Text = ShiNLS.GetString(0, ShiNLS.curLanguage);
-				toolStripStatusLabel3.ToolTip = ShiNLS.GetString(0, ShiNLS.curLanguage);
-			}
+			SetPauseStatus();
 		}
   }
 }
