@@ -81,7 +81,7 @@ namespace Shisen
         {
             focusitem--;
 
-            FillRows(focusitem, false);
+            FillRows(focusitem, true);
 
             if (MainWindow.highscore[10].seconds != 0)
             {
@@ -89,12 +89,18 @@ namespace Shisen
                     SetBold(Name11, Time11, Mode11, Score11, Date11);
 
                 Name11.Content = MainWindow.highscore[10].name;
-                Time11.Content = MainWindow.highscore[10].seconds;
+                Time11.Content = FormatTime(MainWindow.highscore[10].seconds);
                 Mode11.Content = ModeString(MainWindow.highscore[10].mode);
                 Score11.Content = GetScore(MainWindow.highscore[10]);
                 Date11.Content = MainWindow.highscore[10].date;
 
                 ShowLastEntryText(MainWindow.highscore[10].seconds);
+            }
+            else
+            {
+                // The extra entry has moved up into the list, so its row is emptied.
+                foreach (Label label in new Label[] { Name11, Time11, Mode11, Score11, Date11 })
+                    label.Content = null;
             }
         }
 
@@ -128,6 +134,9 @@ namespace Shisen
             for (int b = 0; b < scoreRows.Length; b++)
             {
                 Label[] row = scoreRows[b];
+                // A refresh after a delete shifts the rows, so the old highlight is cleared.
+                foreach (Label label in row)
+                    label.FontWeight = FontWeights.Normal;
 
                 // Rows past HsCount are blanked. This relies on occupied entries filling indices
                 // 0..HsCount-1, which the compaction after a delete ensures.
