@@ -594,8 +594,9 @@ namespace Shisen
                 Terminate = false;
                 playerName.ShowDialog();
                 // DialogResult is a nullable bool, and only an explicit true counts as accepting
-                // the name. Only then is the stored table read and slot 10 filled with the time,
-                // mode and date.
+                // the name. Only then is the stored table read, slot 10 filled with the time,
+                // mode and date, and the round checked, entered and written. A cancelled dialog
+                // leaves the stored table as it is.
                 if (playerName.DialogResult.HasValue && playerName.DialogResult.Value)
                 {
                     // ReadHighScores returns the count of stored entries, and the checks below
@@ -606,48 +607,49 @@ namespace Shisen
                     // DateTime.Today has its time part at midnight, so the stored date carries
                     // only the day.
                     highscore[10].date = System.DateTime.Today;
-                }
-                bool highscoreFlag = false;
-                // With fewer than ten stored entries, any finished round gets a place. With a full
-                // table, the round must beat the last entry, slot 9.
-                if (HsCount < 10)
-                {
-                    highscoreFlag = true;
-                }
-                else if (IsBetter(highscore[10], highscore[9]))
-                {
-                    highscoreFlag = true;
-                }
-
-                if (highscoreFlag)
-                {
-                    // An entry with an empty name is not inserted into the table.
-                    if (highscore[10].name.Length != 0)
+                    bool highscoreFlag = false;
+                    // With fewer than ten stored entries, any finished round gets a place. With a
+                    // full table, the round must beat the last entry, slot 9.
+                    if (HsCount < 10)
                     {
-                        if (DemoUsed == true)
-                        {
-                            // When DemoUsed is set, text 100 of the current language is put in
-                            // front of the name. The flag is then cleared, so the next round
-                            // starts without it.
-                            highscore[10].name = ShiNLS.GetString(100, ShiNLS.curLanguage) + highscore[10].name;
-                            DemoUsed = false;
-                        }
-                        // InsertHighscore returns a zero-based slot, while ShowHighscore and
-                        // highScoreFocusItem take a rank counted from 1, so slot 0 becomes rank 1.
-                        int position = InsertHighscore(highscore[10]);
-                        highScoreFocusItem = position + 1;
-                        ShowHighscore(position + 1);
+                        highscoreFlag = true;
                     }
-                    HsCount = HsCount + 1;
-                    // The table for the current size is persisted at once, and this also saves
-                    // every other pending setting.
-                    WriteHighScores();
-                }
-                else
-                {
-                    // Rank 11 is one past the ten places and stands for a time that did not make
-                    // the table.
-                    ShowHighscore(11);
+                    else if (IsBetter(highscore[10], highscore[9]))
+                    {
+                        highscoreFlag = true;
+                    }
+
+                    if (highscoreFlag)
+                    {
+                        // An entry with an empty name is not inserted into the table.
+                        if (highscore[10].name.Length != 0)
+                        {
+                            if (DemoUsed == true)
+                            {
+                                // When DemoUsed is set, text 100 of the current language is put in
+                                // front of the name. The flag is then cleared, so the next round
+                                // starts without it.
+                                highscore[10].name = ShiNLS.GetString(100, ShiNLS.curLanguage) + highscore[10].name;
+                                DemoUsed = false;
+                            }
+                            // InsertHighscore returns a zero-based slot, while ShowHighscore and
+                            // highScoreFocusItem take a rank counted from 1, so slot 0 becomes
+                            // rank 1.
+                            int position = InsertHighscore(highscore[10]);
+                            highScoreFocusItem = position + 1;
+                            ShowHighscore(position + 1);
+                        }
+                        HsCount = HsCount + 1;
+                        // The table for the current size is persisted at once, and this also saves
+                        // every other pending setting.
+                        WriteHighScores();
+                    }
+                    else
+                    {
+                        // Rank 11 is one past the ten places and stands for a time that did not
+                        // make the table.
+                        ShowHighscore(11);
+                    }
                 }
             }
             // This shared tail runs on every path that did not return. Cheat mode is cleared in
