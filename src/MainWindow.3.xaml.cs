@@ -87,7 +87,7 @@ namespace Shisen
 					// runs.
 					if (Properties.Settings.Default.suppress3D)
 					{
-						translation = TilePos(i, j);
+						translation = TilePos(myCubes[j*nx+i].placement);
 						cube1TransformGroup = new Transform3DGroup();
 						cube1TransformGroup.Children.Add(translation);
 						myCubes[j*nx+i].group.Transform = cube1TransformGroup;
@@ -247,6 +247,11 @@ namespace Shisen
 				side6Plane.TriangleIndices.Clear();
 				side6Plane.Normals.Clear();
 				side6Plane.TextureCoordinates.Clear();
+
+				disCursPlane.Positions.Clear();
+				disCursPlane.TriangleIndices.Clear();
+				disCursPlane.Normals.Clear();
+				disCursPlane.TextureCoordinates.Clear();
 			}
 
 			// Front !!!

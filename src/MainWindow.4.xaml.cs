@@ -41,7 +41,7 @@ namespace Shisen
             if (Shisen.Properties.Settings.Default.suppress3D)
             {
                 TranslateTransform3D tilePos = new TranslateTransform3D();
-                tilePos = TilePos(Ordinal);
+                tilePos = TilePos(myCubes[Ordinal].placement);
                 tilePos.OffsetZ = TOONEAR;
 
                 Transform3DGroup hiddenTransformGroup = new Transform3DGroup();
