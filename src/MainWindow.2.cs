@@ -490,9 +490,10 @@ public partial class MainWindow : Window
 				for (int loop = 0; loop < ShiNLS.numberOfLanguages; loop++)
 				{
 					// The match is case-sensitive and checks the whole culture name, the region
-					// part included. So "de-DE" matches "DE" and "nb-NO" matches "NO". If more
-					// than one entry matches, the last one in languageList wins.
-					if (a.Name.Contains(ShiNLS.languageList[loop]))
+					// part included. So "de-DE" matches "DE" and "nb-NO" matches "NO". The prefix
+					// above matches too, so "fr-CA" gives "FR". If more than one entry matches,
+					// the last one in languageList wins.
+					if (a.Name.Contains(ShiNLS.languageList[loop]) || localLanguage == ShiNLS.languageList[loop])
 					{
 						localLanguage = ShiNLS.languageList[loop];
 						ShiNLS.curLanguage = ShiNLS.languageList[loop];
