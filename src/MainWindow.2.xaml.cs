@@ -623,7 +623,7 @@ namespace Shisen
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.A))
                 this.GetHint_A();
 
-            else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Space))
+            else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Space) && this.Terminate)
             {
                 StopDemoTimer();
                 this.Terminate = false;
