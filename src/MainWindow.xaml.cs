@@ -1018,12 +1018,21 @@ namespace Shisen
 		tmp = br.ReadInt32();
 		Settings.Default.DemoUsed = (tmp == 1) ? true : false;
 
+		// Files that end before the tile set member keep the current tile set.
+		if( br.BaseStream.Position != br.BaseStream.Length ){
+			tmp = br.ReadInt32();	// marker for tileset member
+			if( tmp != 7 )
+				return 2;
+			Settings.Default.tileSet = br.ReadInt32();
+		}
+
 		Settings.Default.Save();
 		this.CheckMenuItem();
 
 		mark_x = mark_y = -1;		// UpdateField() uses these
  		
 		LoadBoard( tmp2, newSize );
+		MenuItem_Click( TileSetItems()[Settings.Default.tileSet], null );	// checks and draws the loaded tile set
 		
 		LoadGame = false;
 
