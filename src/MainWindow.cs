@@ -320,6 +320,9 @@ namespace Shisen
             else return null;
         }
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public void CreateBrush(int tilesetOrdinal)
         {
 
@@ -411,6 +414,8 @@ namespace Shisen
             IntPtr hBitmap = resourceBitmap.GetHbitmap();
             Int32Rect theRectangle = new Int32Rect(0, 0, resourceBitmap.Width, resourceBitmap.Height);
             bi = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, theRectangle, BitmapSizeOptions.FromEmptyOptions());
+            // The bitmap source holds its own copy, so the GDI handle is freed at once.
+            DeleteObject(hBitmap);
 
             for (int j = 0; j < 9; j++)
             {
