@@ -1,756 +1,730 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Timers;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Media3D;
 using System.Windows.Media.Animation;
-using System.Collections.Generic;
-using System.IO.Compression;
-using System.Threading;
-using System.Windows.Interop;
-using System.Windows.Media.Imaging;
-using System.Windows.Threading;
-using System.Media;
-using System.Windows.Controls;
+using System.Windows.Media.Media3D;
+using Shisen.Properties;
 
 namespace Shisen
 {
+/// <summary>
+/// The scene fields, the keyboard cursor, the constructor and the menu texts.
+/// </summary>
+public partial class MainWindow : Window
+{
+///////////////////////////////////////////////////////////////////
+  #region Options
+    public int VATTRACT = -4;		// value for compress
+    public int HATTRACT = -5;
+    public int FROMTO = -3;		// Marker for selected cube incl. link path
+    public int GREEN   = 254;		// Marker for a solved cube
+    public int TOOFAR   = -45;
+    public int TOONEAR = 25;
+
+		/// <summary>
+		/// Picks the link image from the animatedLinks setting: the green one when it is on, the
+		/// red one when it is off.
+		/// </summary>
+		public string MyBitmap
+		{
+			get
+			{
+				string bitmap = "";
+				if (Shisen.Properties.Settings.Default.animatedLinks == true)
+				{
+					bitmap = "Resources/GreenLink60.png";
+				}
+				else
+				{
+					bitmap = "Resources/Redlink60.png";
+				}
+				return (bitmap);
+			}
+		}
+
+    BList _undo = new BList();
+    BList _redo = new BList();
+
+    private GeometryModel3D side1 = new GeometryModel3D();
+    private GeometryModel3D side2 = new GeometryModel3D();
+    private GeometryModel3D side3 = new GeometryModel3D();
+    private GeometryModel3D side4 = new GeometryModel3D();
+    private GeometryModel3D side5 = new GeometryModel3D();
+    private GeometryModel3D side6 = new GeometryModel3D();
+    private GeometryModel3D disCurs = new GeometryModel3D();
+
+    private PerspectiveCamera myPCamera = new PerspectiveCamera();
+    private OrthographicCamera myOCamera = new OrthographicCamera();
+    private DirectionalLight myDLight = new DirectionalLight();
+    private AmbientLight myAmbLight = new AmbientLight();
+    private Transform3DGroup cube1TransformGroup = new Transform3DGroup();
+    private Model3DGroup allModels = new Model3DGroup();
+    private Model3DGroup cubeModel_1 = new Model3DGroup();
+    private Model3DGroup disCursModel = new Model3DGroup();
+    private MeshGeometry3D side1Plane = new MeshGeometry3D();
+    private MeshGeometry3D side2Plane = new MeshGeometry3D();
+    private MeshGeometry3D side3Plane = new MeshGeometry3D();
+    private MeshGeometry3D side4Plane = new MeshGeometry3D();
+    private MeshGeometry3D side5Plane = new MeshGeometry3D();
+    private MeshGeometry3D side6Plane = new MeshGeometry3D();
+    private MeshGeometry3D disCursPlane = new MeshGeometry3D();
+    private DiffuseMaterial side1Material = new DiffuseMaterial();
+    private DiffuseMaterial side2Material = new DiffuseMaterial();
+    private DiffuseMaterial side3Material = new DiffuseMaterial();
+    private DiffuseMaterial side4Material = new DiffuseMaterial();
+    private DiffuseMaterial side5Material = new DiffuseMaterial();
+    private DiffuseMaterial side6Material = new DiffuseMaterial();
+    private DiffuseMaterial disCursMaterial = new DiffuseMaterial();
+    public ImageBrush[] brush = new ImageBrush[45];
+// faces
+
+    // center of cube xyz = 0.0
+    // cube size
+    public double x = 0.31;
+    public double y = 0.434;
+    public double z = 0.25;    // z = tile depth
+    DependencyProperty name = DependencyProperty.Register(
+                    "Name", typeof(string),
+                    typeof(GeometryModel3D),
+                    new PropertyMetadata("(Noname)"));
+    public ImageBrush BkimageBrush = new ImageBrush();
+    #endregion
+
     /// <summary>
-    /// Interaction logic for MainWindow.xaml
+    /// Moves the cursor to column newX, row newY of a board nx tiles wide, sliding it from where it
+    /// stands now. The cell index is row-major: with nx = 18, column 3 of row 2 is tile 2 * 18 + 3
+    /// = 39.
     /// </summary>
-    public partial class MainWindow : Window
+    public void MoveDisCurs(int newX, int newY, int nx) {
+			disCursX = newX;
+			disCursY = newY;
+			SolidColorBrush disCursBrush2 = new SolidColorBrush(Color.FromArgb(255, 255, 0, 255));
+			disCursBrush2.Opacity = 0.4;
+			try
+			{
+				// Taking the cursor out first means the Add below never puts it in the group
+				// twice, however often the cursor moves. Any exception here is dropped, so the
+				// first move, with nothing yet to remove, goes on as normal.
+				this.disCursModel.Children.Remove(this.disCurs);
+			}
+			catch (Exception)
+			{
+			}
+
+			disCursMaterial = new DiffuseMaterial(disCursBrush2);
+			disCurs.Material = disCursMaterial;
+			this.disCursModel.Children.Add(this.disCurs);
+/////////////////////////////////////////////////
+			double oldX = this.disCursModel.Transform.Value.OffsetX;
+			double oldY = this.disCursModel.Transform.Value.OffsetY;
+			// make animated transform
+			DoubleAnimation animOldX = new DoubleAnimation
+			{
+				From= oldX,
+				To = TilePos(newY * nx + newX).OffsetX,
+				// one tile move should take about one th of 
+				// a second
+				Duration = TimeSpan.FromMilliseconds(GetDelay() / 3)
+			};
+			// X and Y run on two separate translations. Each one moves only its own axis, and the
+			// group adds them together, so both axes move at the same time.
+			TranslateTransform3D translateTransformX = new TranslateTransform3D();
+			translateTransformX.BeginAnimation(TranslateTransform3D.OffsetXProperty, animOldX);
+
+			DoubleAnimation animOldY = new DoubleAnimation
+			{
+				From = oldY,
+				To = TilePos(newY * nx + newX).OffsetY,
+				// one tile move should take about one th of 
+				// a second
+				Duration = TimeSpan.FromMilliseconds(GetDelay()/3)
+			};
+			TranslateTransform3D translateTransformY = new TranslateTransform3D();
+			translateTransformY.BeginAnimation(TranslateTransform3D.OffsetYProperty, animOldY);
+
+			// The new group has no Z offset, so after a move the cursor sits at depth 0.
+			this.cube1TransformGroup = new Transform3DGroup();
+			this.cube1TransformGroup.Children.Add(translateTransformX);
+			this.cube1TransformGroup.Children.Add(translateTransformY);
+			this.disCursModel.Transform = this.cube1TransformGroup;
+		}
+
+		private void DisCursLeft()
+		{
+			if (disCursX > 0)
+			{
+				MoveDisCurs(disCursX - 1, disCursY, X_tiles());
+			}
+			else
+			{
+				// play Beep sound
+				if (!Shisen.Properties.Settings.Default.suppressBeep)
+				{
+					System.Media.SystemSounds.Beep.Play();
+				}
+			}
+		}
+
+		private void DisCursRight()
+		{
+			if (disCursX < X_tiles() - 1)
+			{
+				MoveDisCurs(disCursX + 1, disCursY, X_tiles());
+			}
+			else
+			{
+				// play Beep sound
+				if (!Shisen.Properties.Settings.Default.suppressBeep)
+				{
+					System.Media.SystemSounds.Beep.Play();
+				}
+			}
+		}
+
+		private void DisCursUp()
+		{
+			if (disCursY > 0)
+			{
+				MoveDisCurs(disCursX, disCursY - 1, X_tiles());
+			}
+			else
+			{
+				// play Beep sound
+				if (!Shisen.Properties.Settings.Default.suppressBeep)
+				{
+					System.Media.SystemSounds.Beep.Play();
+				}
+			}
+		}
+		private void DisCursDown()
+		{
+			if (disCursY < Y_tiles() - 1)
+			{
+				MoveDisCurs(disCursX, disCursY + 1, X_tiles());
+			}
+			else
+			{
+				// play Beep sound
+				if (!Shisen.Properties.Settings.Default.suppressBeep)
+				{
+					System.Media.SystemSounds.Beep.Play();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Home moves one step up and to the left. If only one of the two is possible, it takes
+		/// that step alone. It beeps only when the cursor is already in the top-left corner. Here
+		/// ok means a horizontal step is possible and want means a vertical one is.
+		/// </summary>
+		private void DisCursHome()
+		{
+			bool ok = true;
+			bool want = true;
+
+			if (disCursX > 0)
+			{ ok = true; }
+			else
+			{ ok = false; }
+			if (disCursY > 0)
+			{ want = true; }
+			else
+			{ want = false; }
+			if (want && ok)
+			{ MoveDisCurs(disCursX - 1, disCursY - 1, X_tiles()); }
+			else
+			{
+				if (want)
+				{ MoveDisCurs(disCursX, disCursY - 1, X_tiles()); }
+				else
+				{
+					if (ok)
+					{ MoveDisCurs(disCursX - 1, disCursY, X_tiles()); }
+					else
+					{
+						// play Beep sound
+						if (!Shisen.Properties.Settings.Default.suppressBeep)
+						{
+							System.Media.SystemSounds.Beep.Play();
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// End works the same way, one step down and to the left. It beeps only in the bottom-left
+		/// corner.
+		/// </summary>
+		private void DisCursEnd()
+		{
+			bool ok = true;
+			bool want = true;
+
+			if (disCursX > 0)
+			{ ok = true; }
+			else
+			{ ok = false; }
+			if (disCursY < Y_tiles() - 1)
+			{ want = true; }
+			else
+			{ want = false; }
+			if (want && ok)
+			{ MoveDisCurs(disCursX - 1, disCursY + 1, X_tiles()); }
+			else
+			{
+				if (want)
+				{ MoveDisCurs(disCursX, disCursY + 1, X_tiles()); }
+				else
+				{
+					if (ok)
+					{ MoveDisCurs(disCursX - 1, disCursY, X_tiles()); }
+					else
+					{
+						// play Beep sound
+						if (!Shisen.Properties.Settings.Default.suppressBeep)
+						{
+							System.Media.SystemSounds.Beep.Play();
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// PageUp works the same way, one step up and to the right. It beeps only in the top-right
+		/// corner.
+		/// </summary>
+		private void DisCursPageUp()
+		{
+			bool ok = true;
+			bool want = true;
+
+			if (disCursX < X_tiles() - 1)
+			{ ok = true; }
+			else
+			{ ok = false; }
+			if (disCursY > 0)
+			{ want = true; }
+			else
+			{ want = false; }
+			if (want && ok)
+			{ MoveDisCurs(disCursX + 1, disCursY - 1, X_tiles()); }
+			else
+			{
+				if (want)
+				{ MoveDisCurs(disCursX, disCursY - 1, X_tiles()); }
+				else
+				{
+					if (ok)
+					{ MoveDisCurs(disCursX + 1, disCursY, X_tiles()); }
+					else
+					{
+						// play Beep sound
+						if (!Shisen.Properties.Settings.Default.suppressBeep)
+						{
+							System.Media.SystemSounds.Beep.Play();
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Next works the same way, one step down and to the right. It beeps only in the
+		/// bottom-right corner.
+		/// </summary>
+		private void DisCursNext()
+		{
+			bool ok = true;
+			bool want = true;
+
+			if (disCursX < X_tiles() - 1)
+			{ ok = true; }
+			else
+			{ ok = false; }
+			if (disCursY < Y_tiles() - 1)
+			{ want = true; }
+			else
+			{ want = false; }
+			if (want && ok)
+			{ MoveDisCurs(disCursX + 1, disCursY + 1, X_tiles()); }
+			else
+			{
+				if (want)
+				{ MoveDisCurs(disCursX, disCursY + 1, X_tiles()); }
+				else
+				{
+					if (ok)
+					{ MoveDisCurs(disCursX + 1, disCursY, X_tiles()); }
+					else
+					{
+						// play Beep sound
+						if (!Shisen.Properties.Settings.Default.suppressBeep)
+						{
+							System.Media.SystemSounds.Beep.Play();
+						}
+					}
+				}
+			}
+		}
+		/// <summary>
+		/// Hiding leaves the cursor in the scene and moves it to depth TOONEAR. Showing puts it
+		/// back at depth 0 over the current cell. Both replace the cursor's whole transform, so a
+		/// move animation that is still running stops.
+		/// </summary>
+		public void ShowDisCurs(bool show)
+		{
+			TranslateTransform3D translateTransformDisCurs = new TranslateTransform3D();
+
+			translateTransformDisCurs = TilePos(( disCursY * X_tiles()) + disCursX );
+			double depth = (show) ? 0 : TOONEAR;
+			TranslateTransform3D translations = new TranslateTransform3D(new Vector3D(translateTransformDisCurs.OffsetX, translateTransformDisCurs.OffsetY, depth));
+			Transform3DGroup cube1TransformGroup = new Transform3DGroup();
+			cube1TransformGroup.Children.Add(translations);
+			this.disCursModel.Transform = cube1TransformGroup;
+		}
+		/// <summary>
+		/// Saves each cube's Z offset, cut to an int, and then moves the cube to depth TOONEAR.
+		/// Each cube's transform becomes a plain translation, so only its X and Y offsets are kept.
+		/// If this runs twice without ShowTiles in between, the saved depths become TOONEAR and the
+		/// tiles come back at that depth.
+		/// </summary>
+		public void HideTiles()
+		{
+			int nx_x_Y_T = X_tiles()*Y_tiles();
+
+			loadedZorderForCubes = new int[nx_x_Y_T];
+			for (int loop = 0; loop < nx_x_Y_T; loop++)
+			{
+				if (myCubes[loop].group.Transform.Value.OffsetZ == 0)
+				{ loadedZorderForCubes[loop] = 0; }
+				else
+				{ loadedZorderForCubes[loop] = (int)(myCubes[loop].group.Transform.Value.OffsetZ); }
+				TranslateTransform3D translations = new TranslateTransform3D(new Vector3D(myCubes[loop].group.Transform.Value.OffsetX, myCubes[loop].group.Transform.Value.OffsetY, TOONEAR));
+				myCubes[loop].group.Transform = translations;
+			}
+		}
+
+		/// <summary>
+		/// Needs a HideTiles call first, on a board of the same size. The saved array must have
+		/// X_tiles() * Y_tiles() entries.
+		/// </summary>
+		public void ShowTiles()
+		{
+			for (int loop = 0; loop < (X_tiles() * Y_tiles()); loop++)
+			{
+				double depth = 0;
+				depth = loadedZorderForCubes[loop];
+				TranslateTransform3D translations = new TranslateTransform3D(new Vector3D(myCubes[loop].group.Transform.Value.OffsetX, myCubes[loop].group.Transform.Value.OffsetY, depth));
+				myCubes[loop].group.Transform = translations;
+			}
+		}
+
+    /// <summary>
+    /// The order matters. FirstRun may change the saved language before SetMenus reads it, and
+    /// SetMenus sets ShiNLS.curLanguage before SetTitle uses it. The board must be built before
+    /// SetSize and Show_Board use the tile counts.
+    /// </summary>
+    public MainWindow()
     {
-        private void MyViewport_TouchUp(object sender, TouchEventArgs e)
-        {
-            TouchPoint touchPos = e.GetTouchPoint(myViewport);
-            PointHitTestParameters hitParams = new PointHitTestParameters(new System.Windows.Point(touchPos.Position.X, touchPos.Position.Y));
-
-            // Disposing before the 700 ms are up cancels the hold.
-            if (TouchHoldTimer != null) {TouchHoldTimer.Dispose(); }
-
-            if (TouchHoldTimerFired)
-            { return; }
-            // A tap that the hold timer has not turned into a right click is a left click.
-            VisualTreeHelper.HitTest(myViewport, null, HTResult, hitParams);
-        }
-        // if we don't get TouchUp before the timer expires, TouchHold will be called
-        private void TouchHold(object obj)
-        {            
-            PointHitTestParameters hp = (PointHitTestParameters)obj;
-            try
-            {
-                // This runs on the timer's thread-pool thread, but hit testing the viewport must
-                // happen on the UI thread, so the work is posted to the dispatcher.
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new touchDelegate(RightTouch), hp);
-            }
-            catch
-            {                
-            }
-        }
-        // RightTouch is invoked after the hold timer expires
-        private void RightTouch(PointHitTestParameters pp)
-        {
-            TouchHoldTimer.Dispose();
-            // Recorded so TouchUp can tell that this touch was already treated as a right click.
-            TouchHoldTimerFired = true;
-            VisualTreeHelper.HitTest(myViewport, null, RightHTResult, pp);
-        }
-
-        private void MyViewport_TouchDown(object sender, TouchEventArgs e)
-        {
-            TouchPoint touchPos = e.GetTouchPoint(myViewport);
-            PointHitTestParameters hitParams = new PointHitTestParameters(new System.Windows.Point(touchPos.Position.X, touchPos.Position.Y));
-            // Cleared for every new touch, so a hold on an earlier touch does not carry over.
-            TouchHoldTimerFired = false;
-            // The timer fires once, 700 ms after the touch, on a thread-pool thread. A TouchUp
-            // that comes sooner disposes it, so only a held touch reaches TouchHold. The field
-            // keeps a reference to the timer, which stops it being collected before it fires.
-            TouchHoldTimer = new Timer(new TimerCallback(TouchHold), hitParams, 700, Timeout.Infinite);
-            // A handled TouchDown is not also promoted to a mouse press, so a touch never runs the
-            // left-click hit test through MyViewport_MouseButtonDown.
-            e.Handled = true;
-        }
-
-        public void MyViewport_MouseButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs args)
-        {
-            System.Windows.Point location2d = args.GetPosition(myViewport);
-            Point3D location = new Point3D(location2d.X, location2d.Y, 0);
-
-            PointHitTestParameters hitParams =
-                new PointHitTestParameters(location2d);
-
-
-            //Perform the hit test
-            if (args.LeftButton.ToString() == "Pressed")
-            {
-                try
-                {
-                    VisualTreeHelper.HitTest(myViewport, null, HTResult, hitParams);
-                    args.Handled = true;
-                }
-                catch 
-                {
-                    if (Properties.Settings.Default.suppressBeep == false) { SystemSounds.Beep.Play(); }
-                }
-            }
-            if (args.RightButton.ToString() == "Pressed")
-            {
-                try
-                {
-                    VisualTreeHelper.HitTest(myViewport, null, RightHTResult, hitParams);
-                    args.Handled = true;
-                }
-                catch 
-                { 
-                    if (Properties.Settings.Default.suppressBeep == false) { SystemSounds.Beep.Play(); }
-                }
-            }
-        }
-
-        public HitTestResultBehavior HTResult(System.Windows.Media.HitTestResult rawresult)
-        {
-
-            RayHitTestResult rayResult = rawresult as RayHitTestResult;
-
-            if (rayResult != null)
-            {
-
-                RayMeshGeometry3DHitTestResult rayMeshResult =
-                    rayResult as RayMeshGeometry3DHitTestResult;
-
-                if (rayMeshResult != null)
-                {
-
-                    GeometryModel3D gm = rayMeshResult.ModelHit as GeometryModel3D;
-
-                    // this will avoid error from clicking on side of tile
-                    if (gm.GetValue(name).ToString().Contains("Side "))
-                    {
-                        if (Properties.Settings.Default.suppressBeep == false)
-                        {
-                        }
-                    }
-                    else
-                    {
-                        try { TileClick(Convert.ToInt32(gm.GetValue(name).ToString())); }
-                        catch (FormatException e) { MessageBox.Show(e.ToString()); }
-                    }
-
-                }
-
-            }
-
-            // Continue lets the hit test go on past the nearest model, so every numbered face
-            // along the ray reaches TileClick, not just the front one.
-            return HitTestResultBehavior.Continue;
-        }
-
-        public HitTestResultBehavior RightHTResult(System.Windows.Media.HitTestResult rawresult)
-        {
-
-            RayHitTestResult rayResult = rawresult as RayHitTestResult;
-
-            if (rayResult != null)
-            {
-
-                RayMeshGeometry3DHitTestResult rayMeshResult =
-                    rayResult as RayMeshGeometry3DHitTestResult;
-
-                if (rayMeshResult != null)
-                {
-
-                    GeometryModel3D gm = rayMeshResult.ModelHit as GeometryModel3D;
-
-                    try
-                    {
-                        // Every failure is swallowed, so a right click on an edge face, which has
-                        // a non-numeric name, does nothing.
-                        RightTileClick(Convert.ToInt32(gm.GetValue(name).ToString()));
-                    }
-                    catch { }
-                }
-
-            }
-
-            return HitTestResultBehavior.Continue;
-        }
-
-        void TileClick(int Ordinal)
-        {            
-            // The combined transform's Z offset stays non-zero until the fly-in animation ends at
-            // Z 0, so clicks on tiles still in flight are ignored. The tile is looked up by
-            // ordinal, but its placement is what gets passed on.
-            if (myCubes[Ordinal].group.Transform.Value.OffsetZ == 0) // not moving
-                LeftMouseClicked(myCubes[Ordinal].placement);
-        }
-
-        void RightTileClick(int Ordinal)
-        {
-            // indicate unavailable
-            if (myCubes[Ordinal].group.Transform.Value.OffsetZ == 0) // not moving
-                RightMouseClicked(myCubes[Ordinal].placement);
-        }
-
-        // Get the transformation for this tile
-        public TranslateTransform3D TilePos(int ordinal)
-        {
-            // Ordinals are row-major. With nx = 16, ordinal 35 gives col 3, row 2.
-            int col = ordinal % nx;
-            int row = ordinal / nx;
-            return TilePos(col, row);
-        }
-
-        double OffsetX(int col, int row){
-            // Columns are 2x + x/80 apart, and column 0 sits at -nx·x + x. With x = 1 and nx = 4:
-            // col 0 is -3 and col 1 is -0.9875. The lanes at -1 and nx are pulled 0.7x toward the
-            // board, so col -1 is -4.3125 instead of -5.0125.
-            if (col == -1) { return (-(nx * x)) + x + col * ((2 * x) + (x / 80)) + (x * 0.7); }
-            else if (col == nx) { return (-(nx * x)) + x + col * ((2 * x) + (x / 80)) - (x * 0.7); }
-            else {return (-(nx * x)) + x + col * ((2 * x) + (x / 80));}          
-        }
-
-        double OffsetY(int col, int row){
-            // Rows mirror the columns but run downward, because Y falls as row grows. Rows -1 and
-            // ny are likewise pulled 0.7y toward the board.
-            if (row == -1) { return (ny * y) + y - row * ((2 * y) + (y / 80)) - (y * 0.7); }
-            else if (row == ny) { return (ny * y) + y - row * ((2 * y) + (y / 80)) + (y * 0.7); }
-            else { return (ny * y) + y - row * ((2 * y) + (y / 80)); }
-        }
-
-        TranslateTransform3D TilePos(int col, int row)
-        {
-            return new TranslateTransform3D(new Vector3D(OffsetX(col, row), OffsetY(col, row), 0));
-        }
-
-        void OnFallColorTileInGreen(int tn, RoutedEventArgs args)
-        {
-            // Tile values are 1-based, and brush is indexed from 0.
-            DiffuseMaterial dm = new DiffuseMaterial(brush[(myCubes[tn].tile) - 1]);
-            dm.AmbientColor = Color.FromArgb(255, 0, 255, 0);
-            myCubes[tn].side2.Material = dm;
-
-            // Timer slots are reused in a ring. The counter goes back to 0 on reaching nx·ny − 1,
-            // so only slots 0 to nx·ny − 2 are filled, and an old timer in a reused slot loses its
-            // reference.
-            if (myTimerCtr >= ((nx * ny) - 1))
-            {
-                myTimerCtr = 0;
-            }
-            // The timer fires once, after twice the animation delay, and turns the green highlight
-            // back to white.
-            myRestoreTimer[myTimerCtr++] = new Timer(new TimerCallback(RestoreTileColor), tn,
-                GetDelay() * 2, 0);            
-        }
-
-        void RestoreTileColor(object tn)
-        {
-            try 
-            { 
-                // On the timer's thread VerifyAccess throws, and the catch then posts UpdateColor
-                // to the dispatcher. On the UI thread the colour is updated directly.
-                myCubes[(int)tn].side2.Material.VerifyAccess();
-                UpdateColor((int)tn);
-            }
-            catch 
-            {
-                // Schedule the call on the thread that owns the visual.
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new nextPrimeDelegate(UpdateColor), (int)tn);
-
-            }                                   
-        }
-        
-        void UpdateColor(int tn)
-        {
-            DiffuseMaterial dm = new DiffuseMaterial(brush[(myCubes[tn].tile) - 1]);
-            dm.AmbientColor = Color.FromArgb(255, 255, 255, 255);
-            myCubes[tn].side2.Material = dm;
-        }       
-        
-        public void SetSquareMarker(byte A, byte R, byte G, byte B, int ordinal)
-        {
-            // firstMarker heads the list of markers. The first call creates it. A later call with
-            // the head's ordinal removes only the head. Any other ordinal appends a new marker,
-            // and only the head's ordinal is compared.
-            if (firstMarker == null) 
-            { 
-                firstMarker = new RedMarker(ordinal);
-                firstMarker.group = OneMarker(A, R, G, B, ordinal);
-                allModels.Children.Add(firstMarker.group);
-                return;
-            }
-            if (firstMarker.ordinal == ordinal) 
-            {
-                try {allModels.Children.Remove(firstMarker.group);} catch {}
-                firstMarker=firstMarker.Dispose(firstMarker);                
-                return;
-            }
-            RedMarker newMarker = new RedMarker(ordinal);
-            newMarker.group = OneMarker(A, R, G, B, ordinal);
-            allModels.Children.Add(newMarker.group);
-            firstMarker.Add(newMarker);
-        }
-
-        void RemMarker(RedMarker Marker)
-        {
-            try { allModels.Children.Remove(Marker.group); } catch { }
-            Marker = Marker.Dispose(Marker);
-        }
-
-        /// <summary>
-        /// A null marker gives back null. Otherwise the caller should keep the returned value.
-        /// </summary>
-        public MainWindow.RedMarker ResetSquareMarker(RedMarker Marker, int ordinal)
-        {
-            if (Marker != null) 
-            {
-                try
-                {
-                    try { allModels.Children.Remove(Marker.group); }
-                    catch { }
-                    Marker = Marker.Dispose(Marker);
-                    return Marker;
-                }
-                catch
-                {
-                    // Schedule the call on the thread that owns the visual.
-                    this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate6(RemMarker), Marker).Wait();
-                    return Marker;
-                }
-            }
-            else return null;
-        }
-
-        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
-        private static extern bool DeleteObject(IntPtr hObject);
-
-        public void CreateBrush(int tilesetOrdinal)
-        {
-
-            switch (tilesetOrdinal)
-            {
-                case 0:
-                    resourceBitmap = Properties.Resources.B18_256W;
-                    break;
-                case 1:
-                    resourceBitmap = Properties.Resources.B20_256W;
-                    break;
-                case 2:
-                    resourceBitmap = Properties.Resources.CLAS3256;
-                    break;
-                case 3:
-                    resourceBitmap = Properties.Resources.JADE256;
-                    break;
-                case 4:
-                    resourceBitmap = Properties.Resources.MEDIE256;
-                    break;
-                case 5:
-                    resourceBitmap = Properties.Resources.ORG1256;
-                    break;
-                case 6:
-                    resourceBitmap = Properties.Resources.EASYS256;
-                    break;
-                case 7:
-                    resourceBitmap = Properties.Resources.STAIN256;
-                    break;
-                case 8:
-                    resourceBitmap = Properties.Resources.CLAS1256;
-                    break;
-                case 9:
-                    resourceBitmap = Properties.Resources.PLAS256;
-                    break;
-                case 10:
-                    resourceBitmap = Properties.Resources.IVORY256;
-                    break;
-                case 11:
-                    resourceBitmap = Properties.Resources.BONE256;
-                    break;
-                case 12:
-                    resourceBitmap = Properties.Resources.BAMBO256;
-                    break;
-                case 13:
-                    resourceBitmap = Properties.Resources.WALTE256;
-                    break;
-                case 14:
-                    resourceBitmap = Properties.Resources.CELUL256;
-                    break;
-                case 15:
-                    resourceBitmap = Properties.Resources.clear256;
-                    break;
-                case 16:
-                    resourceBitmap = Properties.Resources.ROADS256;
-                    break;
-                case 17:
-                    resourceBitmap = Properties.Resources.SPARTATS;
-                    break;
-                case 18:
-                    resourceBitmap = Properties.Resources.WINGDING;
-                    break;
-                case 19:
-                    resourceBitmap = Properties.Resources.SUBGENIU;
-                    break;
-                default:
-                    resourceBitmap = Properties.Resources.B18_256W;
-                    break;
-            }
-            // Tile set 13 uses a taller tile (y = 0.7), and every other set uses 0.434. y is set
-            // before Reload so the rebuild uses the new height. Reload runs only when the height
-            // actually changes.
-            if (tilesetOrdinal == 13)
-            {
-                if (y != 0.700000)
-                {
-                    y = 0.700000;
-                    Reload(tilesetOrdinal);
-                }
-            }
-            else if (y != 0.434)
-            {
-                y = 0.434;
-                Reload(tilesetOrdinal);
-            }
-            int nxx = tileXarray[tilesetOrdinal];
-            int nyy = tileYarray[tilesetOrdinal];
-
-            IntPtr hBitmap = resourceBitmap.GetHbitmap();
-            Int32Rect theRectangle = new Int32Rect(0, 0, resourceBitmap.Width, resourceBitmap.Height);
-            bi = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, theRectangle, BitmapSizeOptions.FromEmptyOptions());
-            // The bitmap source holds its own copy, so the GDI handle is freed at once.
-            DeleteObject(hBitmap);
-
-            for (int j = 0; j < 9; j++)
-            {
-                for (int i = 0; i < 5; i++)
-                {
-                    // The sheet holds 9 columns by 5 rows of cells, each nxx by nyy, with a
-                    // 1-pixel gap after every cell and the first column starting at x = 1. With
-                    // nxx = 40 and nyy = 50, j = 2, i = 1 crops at (83, 51) into brush[11].
-                    int ppx = 1 + j + j * nxx;
-                    int ppy = i + i * nyy;
-                    CroppedBitmap myCBitmap = new CroppedBitmap();
-                    myCBitmap.BeginInit();
-                    myCBitmap.Source = bi;
-                    myCBitmap.SourceRect = new System.Windows.Int32Rect(ppx, ppy, nxx, nyy);
-                    myCBitmap.EndInit();
-                    
-                    ImageBrush tileBrush = new ImageBrush
-                    {
-                        ImageSource=myCBitmap
-                    };
-                    // Brushes are stored row by row, 45 in all, matching the 1-based tile numbers
-                    // after subtracting 1.
-                    brush[(9 * i) + j] = tileBrush;
-                }
-            }
-
-            ImageBrush brushLeft11 = new ImageBrush();
-            ImageBrush brushBottom11 = new ImageBrush();
-            ImageBrush brushTop11 = new ImageBrush();
-            ImageBrush brushRight11 = new ImageBrush();
-
-            SolidColorBrush sb3 = new SolidColorBrush(Color.FromArgb(255, 255, 255, 0)) { Opacity = 1.0 };
-            SolidColorBrush sb2= new SolidColorBrush(Color.FromArgb(255, 255, 127, 0));
-            sb2.Opacity=1.0;
-            // Sets 1, 10 and 11 use the "11" edge images. Sets 2, 7, 9 and 15–19 use the plain
-            // ones. All other sets get solid edge colours from their rows in the TileLeft,
-            // TileBottom and TileRight tables, which hold alpha, red, green and blue in that
-            // order. That default branch leaves side1 and side5 with whatever material they
-            // already had.
-            switch (tilesetOrdinal)
-            {
-                case 10:
-                case 11:
-                case 1: 
-                    brushLeft11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/leftSide11.png"));
-                    brushBottom11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/bottomSide11.png"));
-                    brushTop11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/topSide11.png"));
-                    brushRight11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/rightSide11.png"));
-                    DiffuseMaterial dmat3 = new DiffuseMaterial(sb3);
-                    side1.Material = dmat3;
-
-                    side2.Material = side2Material;
-                    side3.Material = new DiffuseMaterial(brushBottom11);
-                    side4.Material = new DiffuseMaterial(brushRight11);
-                    side5.Material = new DiffuseMaterial(brushTop11);
-                    side6.Material = new DiffuseMaterial(brushLeft11);
-                    break;
-                case 2:
-
-                case 7:
-                case 9: // scenic plastics
-                case 15: // clear
-                case 16:
-                case 17:
-                case 18:
-                case 19:
-                    brushLeft11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/leftSide.png"));
-                    brushBottom11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/bottomSide.png"));
-                    brushTop11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/topSide.png"));
-                    brushRight11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/rightSide.png"));
-                    DiffuseMaterial dmat12 = new DiffuseMaterial(sb3);
-                    side1.Material = dmat12;
-
-                    side2.Material = side2Material;
-                    side3.Material = new DiffuseMaterial(brushBottom11);
-                    side4.Material = new DiffuseMaterial(brushRight11);
-                    side5.Material = new DiffuseMaterial(brushTop11);
-                    side6.Material = new DiffuseMaterial(brushLeft11);
-                    break;
-
-                default:
-
-                    myLeftBrush = new SolidColorBrush(Color.FromArgb((byte)TileLeft[tilesetOrdinal, 0],
-                        (byte)TileLeft[tilesetOrdinal, 1], (byte)TileLeft[tilesetOrdinal, 2], (byte)TileLeft[tilesetOrdinal, 3]));
-                    myBottomBrush = new SolidColorBrush(Color.FromArgb((byte)TileBottom[tilesetOrdinal, 0],
-                        (byte)TileBottom[tilesetOrdinal, 1], (byte)TileBottom[tilesetOrdinal, 2], (byte)TileBottom[tilesetOrdinal, 3]));
-                    myRightBrush = new SolidColorBrush(Color.FromArgb((byte)TileRight[tilesetOrdinal, 0],
-                        (byte)TileRight[tilesetOrdinal, 1], (byte)TileRight[tilesetOrdinal, 2], (byte)TileRight[tilesetOrdinal, 3]));
-                    side3.Material = new DiffuseMaterial(myBottomBrush);
-                    side4.Material = new DiffuseMaterial(myRightBrush);
-                    side6.Material = new DiffuseMaterial(myLeftBrush);
-
-                    side2.Material = side2Material;                    
-                    break;
-            }
-        }
-
-        void Reload(int tilesetOrdinal)
-        {
-            // Nothing exists to rebuild before the first board is built.
-            if (myCubes == null) { return; }
-
-            TranslateTransform3D tt = new TranslateTransform3D(new Vector3D(0, 0, 0));
-
-            // Redo is emptied before everything is undone, so the CanRedo loop at the end can only
-            // replay what this undo loop leaves on it.
-            while (!(_redo.count() == 0))
-               { _redo.removeFirst(); }
-            while (CanUndo())
-                { DoUndo(); }
-            int NXY = X_tiles() * Y_tiles();
-
-            DrawMeshes(tilesetOrdinal, true);
-
-                for (int i = 0; i < NXY; i++)
-                {
-                    // With 3D effects suppressed, tiles are set straight into place with no
-                    // animation.
-                    if (Properties.Settings.Default.suppress3D)
-                    {
-                        cube1TransformGroup = new Transform3DGroup();
-                        tt = TilePos(i);
-                        cube1TransformGroup.Children.Add(tt);
-                    }
-                    else
-                    {
-                        // tile comes out of random place
-                        TranslateTransform3D rand = GetRandomFrom(i);
-
-                        DoubleAnimation daNewZ = new DoubleAnimation();
-                        DoubleAnimation daNewx = new DoubleAnimation();
-                        DoubleAnimation daNewy = new DoubleAnimation();
-
-                        daNewx.From = rand.OffsetX;
-                        daNewy.From = rand.OffsetY;
-                        daNewZ.From = rand.OffsetZ;
-
-                        daNewx.To = TilePos(myCubes[i].placement).OffsetX;
-                        daNewy.To = TilePos(myCubes[i].placement).OffsetY;
-                        daNewZ.To = TilePos(myCubes[i].placement).OffsetZ;
-
-                        daNewZ.Duration = new Duration(
-                           TimeSpan.FromMilliseconds(GetDelay ()));
-                        TranslateTransform3D ttz = new TranslateTransform3D();
-                        ttz.BeginAnimation(TranslateTransform3D.OffsetZProperty, daNewZ,
-                            HandoffBehavior.Compose);
-
-                        daNewx.Duration = new Duration(
-                           TimeSpan.FromMilliseconds(GetDelay()));
-                        TranslateTransform3D ttx = new TranslateTransform3D();
-                        ttx.BeginAnimation(TranslateTransform3D.OffsetXProperty, daNewx,
-                            HandoffBehavior.Compose);
-
-                        daNewy.Duration = new Duration(
-                           TimeSpan.FromMilliseconds(GetDelay()));
-                        TranslateTransform3D tty = new TranslateTransform3D();
-                        tty.BeginAnimation(TranslateTransform3D.OffsetYProperty, daNewy,
-                            HandoffBehavior.Compose);
-
-                        cube1TransformGroup = new Transform3DGroup();
-                        cube1TransformGroup.Children.Clear();
-                        cube1TransformGroup.Children.Add(ttz);
-                        cube1TransformGroup.Children.Add(tty);
-                        cube1TransformGroup.Children.Add(ttx);
-                        myCubes[i].group.Transform = cube1TransformGroup;                   
-                    }
-                    myCubes[i].group.Transform = cube1TransformGroup;
-
-                    // The geometries are assigned again because DrawMeshes has just rebuilt the
-                    // planes for the current tile height.
-                    myCubes[i].side2.Geometry = side2Plane;
-                    myCubes[i].side3.Geometry = side3Plane;
-                    myCubes[i].side4.Geometry = side4Plane;
-                    myCubes[i].side5.Geometry = side5Plane;
-                    myCubes[i].side6.Geometry = side6Plane;
-                }
-            while (CanRedo())
-            {
-                DoRedo();
-            }            
-            // The field of view is recalculated because the board's extent may have changed with
-            // the tile height.
-            SetCameraFieldOfView(myViewport.ActualWidth, myViewport.ActualHeight);
-        }
-
-        public void ChangeTileSet(int Ordinal)
-        {
-            CreateBrush(Ordinal);
-
-            // triggers new tile set
-
-            int NXY = X_tiles() * Y_tiles();
-            for (int i = 0; i < NXY; i++)
-            {
-                myCubes[i].side2.Material = new DiffuseMaterial(brush[(myCubes[i].tile) - 1]);
-                // Each face is removed and added back so the group holds the newly assigned
-                // materials. Removing a face that is absent is ignored.
-                try { (myCubes[i].group).Children.Remove(myCubes[i].side2); } catch { };
-                (myCubes[i].group).Children.Add(myCubes[i].side2);
-
-                try { (myCubes[i].group).Children.Remove(myCubes[i].side3); } catch { };
-                (myCubes[i].group).Children.Add(myCubes[i].side3);
-
-                try { (myCubes[i].group).Children.Remove(myCubes[i].side4); } catch { };
-                (myCubes[i].group).Children.Add(myCubes[i].side4);
-
-                try { (myCubes[i].group).Children.Remove(myCubes[i].side5); } catch { };
-                (myCubes[i].group).Children.Add(myCubes[i].side5);
-
-                try { (myCubes[i].group).Children.Remove(myCubes[i].side6); } catch { };
-                (myCubes[i].group).Children.Add(myCubes[i].side6);
-            }
-            // The cursor model is rebuilt as 40 % opaque magenta and added back last.
-            try { disCursModel.Children.Remove(disCurs); } catch { };
-            SolidColorBrush disCursBrush = new SolidColorBrush(Color.FromArgb(255, 255, 0, 255));
-            disCursBrush.Opacity = 0.4;
-            disCursMaterial = new DiffuseMaterial(disCursBrush);
-            disCurs.Material = disCursMaterial;
-            disCursModel.Children.Add(disCurs);            
-        }
-
-        public void ShowBoard(bool addPlacement)
-        {
-            DoubleAnimation daNewZ = new DoubleAnimation();
-            DoubleAnimation daNewx = new DoubleAnimation();
-            DoubleAnimation daNewy = new DoubleAnimation();
-            int NXY = X_tiles() * Y_tiles();
-
-            // put all tiles back up before finally moving to place
-            for (int i = 0; i < NXY; i++)
-            {
-                // Placement and tile are reset from the field when there is history to undo or the
-                // caller asks for it. Otherwise each cube keeps its current ones.
-                if ((CanUndo()) | addPlacement)
-                {
-                    myCubes[i].placement = i;
-                    myCubes[i].tile = GetField(i);
-                }
-
-                // The face's name is its ordinal. This is the number HTResult parses back on a
-                // click.
-                myCubes[i].side2.SetValue(name, String.Format("{0}", i));
-
-                myCubes[i].side2.Material = new DiffuseMaterial(brush[(myCubes[i].tile) - 1]);
-                try { (myCubes[i].group).Children.Remove(myCubes[i].side2); }
-                catch {}
-                (myCubes[i].group).Children.Add(myCubes[i].side2);
-
-                    // tile comes out of random place
-                    TranslateTransform3D rand = GetRandomFrom(i);
-
-                    // send tile to the selected place
-                   
-                   
-                    daNewx.From = rand.OffsetX;
-                    daNewy.From = rand.OffsetY;
-                    daNewZ.From = rand.OffsetZ;
-
-                    daNewx.To = TilePos(i).OffsetX;
-                    daNewy.To = TilePos(i).OffsetY;
-                    daNewZ.To = TilePos(i).OffsetZ;
-
-                    TranslateTransform3D newPos = new TranslateTransform3D(new Vector3D(0, 0, 0));
-                newPos = TilePos(i);
-                cube1TransformGroup = new Transform3DGroup();
-                cube1TransformGroup.Children.Add(newPos);
-                    myCubes[i].group.Transform = cube1TransformGroup;
-
-                    // Every tile starts its Z flight from TOONEAR, whatever the random Z was.
-                    daNewZ.From = TOONEAR;
-                    daNewZ.Duration = new Duration(
-                       TimeSpan.FromMilliseconds(GetDelay ()));
-                    TranslateTransform3D ttz = new TranslateTransform3D();
-                    ttz.BeginAnimation(TranslateTransform3D.OffsetZProperty, daNewZ,
-                        HandoffBehavior.Compose);
-
-                    daNewx.Duration = new Duration(
-                       TimeSpan.FromMilliseconds(GetDelay()));
-                    TranslateTransform3D ttx = new TranslateTransform3D();
-                    ttx.BeginAnimation(TranslateTransform3D.OffsetXProperty, daNewx,
-                        HandoffBehavior.Compose);
-
-                    daNewy.Duration = new Duration(
-                       TimeSpan.FromMilliseconds(GetDelay()));
-                    TranslateTransform3D tty = new TranslateTransform3D();
-                    tty.BeginAnimation(TranslateTransform3D.OffsetYProperty, daNewy,
-                        HandoffBehavior.Compose);
-
-                    // Translations add together, and each of these moves along one axis only, so
-                    // their order in the group does not change where the tile ends up.
-                    cube1TransformGroup = new Transform3DGroup();
-                    cube1TransformGroup.Children.Add(tty);
-                    cube1TransformGroup.Children.Add(ttx);
-                    cube1TransformGroup.Children.Add(ttz);
-                    myCubes[i].group.Transform = cube1TransformGroup;
-
-            }
-        }
-
-        public void ChangeSize(int xx, int yy)
-        {
-            // The marker list is dropped, and the old cubes are removed using the current nx and
-            // ny. This has to happen before Initialize_Component sets up the new size.
-            firstMarker = null;
-            for (int j = 0; j < ny; j++)
-            {
-                for (int i = 0; i < nx; i++)
-                {
-                    try
-                    {
-                        allModels.Children.Remove(myCubes[(j * nx) + i].group);
-                    }
-                    catch { }
-                }
-            }
-             NewGame();
-             try { allModels.Children.Remove(myAmbLight); } catch { }
-             try { allModels.Children.Remove(myDLight); } catch { }
-             try { disCursModel.Children.Remove(disCurs); } catch { }
-             try { allModels.Children.Remove(disCursModel); } catch { }
-             // The viewport and model tree are emptied entirely before the board is built again at
-             // the new size.
-             try { myViewport.Children.Clear(); } catch { }
-             try { allModels.Children.Clear(); } catch { }             
-
-             Initialize_Component(xx, yy, false) ;
-             // The cursor is shown again only in mouse-and-keyboard mode.
-             if (Properties.Settings.Default.mouseKeyboard)
-             {
-                 ShowDisCurs(true);
-            }
-             else
-             {
-                ShowDisCurs(false);
-             }
-        }
+        InitializeComponent();
+        myViewport.Focusable = true;
+
+				myViewport.TouchDown += new EventHandler<TouchEventArgs>(MyViewport_TouchDown);
+				FirstRun();
+			SetMenus(Shisen.Properties.Settings.Default.Language);
+			CreateBrush(Shisen.Properties.Settings.Default.tileSet);
+			SetTitle(ShiNLS.curLanguage);
+      ChangeTile = false;   
+      Board();    
+      SetSize(X_tiles(), Y_tiles(), true);
+        Show_Board();
     }
+
+		private int Show_Board()
+		{
+			Initialize_Component(X_tiles(), Y_tiles(), true);
+			// The keyboard cursor is shown only in mouse-keyboard mode. Otherwise it is moved out
+			// to depth TOONEAR.
+			if (Shisen.Properties.Settings.Default.mouseKeyboard )
+			{
+				this.ShowDisCurs(true);
+			}
+			else
+			{
+				this.ShowDisCurs(false);
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Runs only while the firstRun setting is true. It then clears that setting and saves it,
+		/// so the check happens once, even when no language matched.
+		/// </summary>
+		private void FirstRun()
+		{
+			if (Shisen.Properties.Settings.Default.firstRun)
+			{
+				string localLanguage;
+				System.Globalization.CultureInfo a = new System.Globalization.CultureInfo("en-US");
+				a = System.Globalization.CultureInfo.CurrentCulture;
+				// Takes the upper-case two-letter prefix of the culture name, so "fr-CA" gives
+				// "FR". The culture name must be at least two characters long.
+				localLanguage = a.Name.ToUpper().Substring(0, 2);
+
+				if (localLanguage == "NO")
+				{
+					localLanguage = "NB";
+				}
+				if (localLanguage == "ZH")
+				{
+					localLanguage = "CN";
+				}
+				for (int loop = 0; loop < ShiNLS.numberOfLanguages; loop++)
+				{
+					// The match is case-sensitive and checks the whole culture name, the region
+					// part included. So "de-DE" matches "DE" and "nb-NO" matches "NO". The prefix
+					// above matches too, so "fr-CA" gives "FR". If more than one entry matches,
+					// the last one in languageList wins.
+					if (a.Name.Contains(ShiNLS.languageList[loop]) || localLanguage == ShiNLS.languageList[loop])
+					{
+						localLanguage = ShiNLS.languageList[loop];
+						ShiNLS.curLanguage = ShiNLS.languageList[loop];
+						if (ShiNLS.curLanguage != Shisen.Properties.Settings.Default.Language)
+						{
+							Shisen.Properties.Settings.Default.Language = localLanguage;
+							ShiNLS.curLanguage = localLanguage;
+						}
+					}
+				}
+				Shisen.Properties.Settings.Default.firstRun = false;
+				Shisen.Properties.Settings.Default.Save();
+			}
+		}
+
+		private void SetMenus(string Language)
+		{
+			SetMenuText(Language);
+			// Only the values 1, 2 and 3 change the background. Any other value leaves it as it
+			// is.
+			if (Shisen.Properties.Settings.Default.backGround == 1)
+			{ AsamaBackground(); }
+			if (Shisen.Properties.Settings.Default.backGround == 2)
+			{ LoadedBackground(); }
+			if (Shisen.Properties.Settings.Default.backGround == 3)
+			{ NoBackground(); }
+			CheckMenuItem();
+		}
+
+		/// <summary>
+		/// Every call also saves the language into the settings, so a language changed here is
+		/// still set on the next start.
+		/// </summary>
+		private void SetMenuText(string Language)
+		{
+			ShiNLS.curLanguage = Language;
+			Shisen.Properties.Settings.Default.Language = Language;
+			Shisen.Properties.Settings.Default.Save();
+			SetTitle(Language);
+			A11.Header = ShiNLS.GetString(140, ShiNLS.curLanguage);
+			A111.Header = ShiNLS.GetString(141, ShiNLS.curLanguage);
+			A112.Header = ShiNLS.GetString(142, ShiNLS.curLanguage);
+			A113.Header = ShiNLS.GetString(143, ShiNLS.curLanguage);
+			A114.Header = ShiNLS.GetString(145, ShiNLS.curLanguage);
+			A12.Header = ShiNLS.GetString(146, ShiNLS.curLanguage);
+			// One localized string gives both the menu text and its shortcut text, split into head
+			// and tail.
+			A121.Header = ShiNLS.GetStringHead(147, ShiNLS.curLanguage);
+			A121.InputGestureText = ShiNLS.GetStringTail(147, ShiNLS.curLanguage);
+			A122.Header = ShiNLS.GetStringHead(148, ShiNLS.curLanguage);
+			A122.InputGestureText = ShiNLS.GetStringTail(148, ShiNLS.curLanguage);
+			A123.Header = ShiNLS.GetStringHead(149, ShiNLS.curLanguage);
+			A123.InputGestureText = ShiNLS.GetStringTail(149, ShiNLS.curLanguage);
+			A124.Header = ShiNLS.GetStringHead(150, ShiNLS.curLanguage);
+			A124.InputGestureText = ShiNLS.GetStringTail(150, ShiNLS.curLanguage);
+			A125.Header = ShiNLS.GetStringHead(156, ShiNLS.curLanguage);
+			A125.InputGestureText = ShiNLS.GetStringTail(156, ShiNLS.curLanguage);
+			A126.Header = ShiNLS.GetStringHead(151, ShiNLS.curLanguage);
+			A126.InputGestureText = ShiNLS.GetStringTail(151, ShiNLS.curLanguage); 
+			A127.Header = ShiNLS.GetStringHead(152, ShiNLS.curLanguage);
+			A127.InputGestureText = ShiNLS.GetStringTail(152, ShiNLS.curLanguage);
+			A128.Header = ShiNLS.GetStringHead(153, ShiNLS.curLanguage);
+			A128.InputGestureText = ShiNLS.GetStringTail(153, ShiNLS.curLanguage);
+			A129.Header = ShiNLS.GetStringHead(154, ShiNLS.curLanguage);
+			A129.InputGestureText = ShiNLS.GetStringTail(154, ShiNLS.curLanguage);
+			A1211.Header = ShiNLS.GetStringHead(155, ShiNLS.curLanguage);
+			A1211.InputGestureText = ShiNLS.GetStringTail(155, ShiNLS.curLanguage);
+			A1212.Header = ShiNLS.GetStringHead(158, ShiNLS.curLanguage);
+			A1212.InputGestureText = ShiNLS.GetStringTail(158, ShiNLS.curLanguage);
+			A1213.Header = ShiNLS.GetString(159, ShiNLS.curLanguage);
+			zoom.ToolTip = ShiNLS.GetString(28, ShiNLS.curLanguage);
+			A13.Header = ShiNLS.GetString(160, ShiNLS.curLanguage);
+			A131.Header = ShiNLS.GetString(161, ShiNLS.curLanguage);
+			this.activateMouseKeyboardToolStripMenuItem.Header = ShiNLS.GetString(162, ShiNLS.curLanguage);
+			A132.Header = ShiNLS.GetString(163, ShiNLS.curLanguage);
+			this.x6ToolStripMenuItem.Header = ShiNLS.GetString(164, ShiNLS.curLanguage);
+			this.x8ToolStripMenuItem.Header = ShiNLS.GetString(165, ShiNLS.curLanguage);
+			this.x12ToolStripMenuItem.Header = ShiNLS.GetString(166, ShiNLS.curLanguage);
+			this.x14ToolStripMenuItem.Header = ShiNLS.GetString(167, ShiNLS.curLanguage);
+			this.x16ToolStripMenuItem.Header = ShiNLS.GetString(168, ShiNLS.curLanguage);
+			A133.Header = ShiNLS.GetString(169, ShiNLS.curLanguage);
+			this.veryFastToolStripMenuItem.Header = ShiNLS.GetString(170, ShiNLS.curLanguage);
+			this.fastToolStripMenuItem.Header = ShiNLS.GetString(171, ShiNLS.curLanguage);
+			this.mediumToolStripMenuItem.Header = ShiNLS.GetString(172, ShiNLS.curLanguage);
+			this.slowToolStripMenuItem.Header = ShiNLS.GetString(173, ShiNLS.curLanguage);
+			this.verySlowToolStripMenuItem.Header = ShiNLS.GetString(174, ShiNLS.curLanguage);
+			this.Level.Header = ShiNLS.GetString(175, ShiNLS.curLanguage);
+			this.eazyToolStripMenuItem.Header = ShiNLS.GetString(176, ShiNLS.curLanguage);
+			this.mediumToolStripMenuItem1.Header = ShiNLS.GetString(177, ShiNLS.curLanguage);
+			this.hardToolStripMenuItem.Header = ShiNLS.GetString(178, ShiNLS.curLanguage);
+			this.disallowUnsolvableGamesToolStripMenuItem.Header = ShiNLS.GetString(179, ShiNLS.curLanguage);
+			this.suppress3DDisplayToolStripMenuItem.Header = ShiNLS.GetString(180, ShiNLS.curLanguage);
+			this.animatedLinksToolStripMenuItem.Header = ShiNLS.GetString(181, ShiNLS.curLanguage);
+			this.suppressbeepToolStripMenuItem.Header = ShiNLS.GetString(182, ShiNLS.curLanguage);
+			A139.Header = ShiNLS.GetString(6, ShiNLS.curLanguage);
+			A1391.Header = ShiNLS.GetString(183, ShiNLS.curLanguage);
+			A1392.Header = ShiNLS.GetString(187, ShiNLS.curLanguage);
+			A1393.Header = ShiNLS.GetString(103, ShiNLS.curLanguage);
+			normalToolStripMenuItem.Header = ShiNLS.GetString(23, ShiNLS.curLanguage);
+			gravityToolStripMenuItem.Header = ShiNLS.GetString(24, ShiNLS.curLanguage);
+			fallModeToolStripMenuItem.Header = ShiNLS.GetString(25, ShiNLS.curLanguage);
+			attractionModeToolStripMenuItem.Header = ShiNLS.GetString(26, ShiNLS.curLanguage);
+			A14.Header = ShiNLS.GetString(188, ShiNLS.curLanguage);
+			A141.Header = ShiNLS.GetString(190, ShiNLS.curLanguage);
+			A142.Header = ShiNLS.GetString(191, ShiNLS.curLanguage);
+			for (int set = 2; set < 20; set++)
+				TileSetItems()[set].Header = ShiNLS.GetString(298 + set, ShiNLS.curLanguage);
+			this.A15.Header = ShiNLS.GetString(245, ShiNLS.curLanguage);
+			// All language items are cleared first, so exactly one is checked after the switch
+			// below.
+			this.A151.IsChecked = false;
+			this.A152.IsChecked = false;
+			this.A153.IsChecked = false;
+			this.A154.IsChecked = false;
+			this.A155.IsChecked = false;
+			this.A156.IsChecked = false;
+			this.A157.IsChecked = false;
+			this.A158.IsChecked = false;
+			this.A159.IsChecked = false;
+			this.A1510.IsChecked = false;
+			this.A1511.IsChecked = false;
+			this.A1512.IsChecked = false;
+			this.A1513.IsChecked = false;
+			this.A1514.IsChecked = false;
+			this.A1515.IsChecked = false;
+			this.A1516.IsChecked = false;
+			this.A1517.IsChecked = false;
+			this.A1518.IsChecked = false;
+			// Each language item shows its name in its own language, whatever the current language
+			// is.
+			this.A151.Header = ShiNLS.GetString(244, "EN");
+			this.A152.Header = ShiNLS.GetString(244, "DE");
+			this.A153.Header = ShiNLS.GetString(244, "FR");
+			this.A154.Header = ShiNLS.GetString(244, "HU");
+			this.A155.Header = ShiNLS.GetString(244, "IT");
+			this.A156.Header = ShiNLS.GetString(244, "NO");
+			this.A157.Header = ShiNLS.GetString(244, "RU");
+			this.A158.Header = ShiNLS.GetString(244, "SE");
+			this.A159.Header = ShiNLS.GetString(244, "UZ");
+			this.A1510.Header = ShiNLS.GetString(244, "AR");
+			this.A1511.Header = ShiNLS.GetString(244, "BN");
+			this.A1512.Header = ShiNLS.GetString(244, "CN");
+			this.A1513.Header = ShiNLS.GetString(244, "ES");
+			this.A1514.Header = ShiNLS.GetString(244, "HI");
+			this.A1515.Header = ShiNLS.GetString(244, "JA");
+			this.A1516.Header = ShiNLS.GetString(244, "MS");
+			this.A1517.Header = ShiNLS.GetString(244, "NL");
+			this.A1518.Header = ShiNLS.GetString(244, "PT");
+			switch (Language)
+			{
+				case "EN":
+					this.A151.IsChecked= true;
+					break;
+				case "DE":
+					this.A152.IsChecked = true;
+					break;
+				case "FR":
+					this.A153.IsChecked = true;
+					break;
+				case "HU":
+					this.A154.IsChecked = true;
+					break;
+				case "IT":
+					this.A155.IsChecked = true;
+					break;
+				case "NO":
+					this.A156.IsChecked = true;
+					break;
+				case "RU":
+					this.A157.IsChecked = true;
+					break;
+				case "SE":
+					this.A158.IsChecked = true;
+					break;
+				case "UZ":
+					this.A159.IsChecked = true;
+					break;
+				case "AR":
+					this.A1510.IsChecked = true;
+					break;
+				case "BN":
+					this.A1511.IsChecked = true;
+					break;
+				case "CN":
+					this.A1512.IsChecked = true;
+					break;
+				case "ES":
+					this.A1513.IsChecked = true;
+					break;
+				case "HI":
+					this.A1514.IsChecked = true;
+					break;
+				case "JA":
+					this.A1515.IsChecked = true;
+					break;
+				case "MS":
+					this.A1516.IsChecked = true;
+					break;
+				case "NL":
+					this.A1517.IsChecked = true;
+					break;
+				case "PT":
+					this.A1518.IsChecked = true;
+					break;
+				// An unknown code checks the English item. The texts above were still looked up
+				// with the unknown code.
+				default:
+					this.A151.IsChecked = true;
+					break;
+			}
+			A16.Header = ShiNLS.GetString(194, ShiNLS.curLanguage);
+			A162.Header = ShiNLS.GetString(196, ShiNLS.curLanguage);
+			A163.Header = ShiNLS.GetString(197, ShiNLS.curLanguage);
+			Load.ToolTip = ShiNLS.GetString(12, ShiNLS.curLanguage);
+			Save.ToolTip = ShiNLS.GetString(13, ShiNLS.curLanguage);
+			Undo.ToolTip = ShiNLS.GetString(14, ShiNLS.curLanguage);
+			Redo.ToolTip = ShiNLS.GetString(15, ShiNLS.curLanguage);
+			sizeplusStripButton.ToolTip = ShiNLS.GetString(16, ShiNLS.curLanguage);
+			sizeminusStripButton.ToolTip = ShiNLS.GetString(17, ShiNLS.curLanguage);
+			Hint.ToolTip = ShiNLS.GetString(18, ShiNLS.curLanguage);
+			New.ToolTip = ShiNLS.GetString(19, ShiNLS.curLanguage);
+			solvableStripButton.ToolTip = ShiNLS.GetString(20, ShiNLS.curLanguage);
+			Hof.ToolTip = ShiNLS.GetString(21, ShiNLS.curLanguage);
+			animatedStripButton.ToolTip = ShiNLS.GetString(22, ShiNLS.curLanguage);
+			standardStripButton.ToolTip = ShiNLS.GetString(23, ShiNLS.curLanguage);
+			gravityStripButton.ToolTip = ShiNLS.GetString(24, ShiNLS.curLanguage);
+			fallStripButton.ToolTip = ShiNLS.GetString(25, ShiNLS.curLanguage);
+			attractionStripButton.ToolTip = ShiNLS.GetString(26, ShiNLS.curLanguage);
+			// The status text and its tooltip both show string 34 while the game is paused, and
+			// string 0 otherwise.
+			SetPauseStatus();
+		}
+  }
 }

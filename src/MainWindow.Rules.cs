@@ -9,7 +9,7 @@ using System.Windows.Threading;
 namespace Shisen
 {
     /// <summary>
-    /// MainWindow.xaml の相互作用ロジック
+    /// Gravity, fall, attraction, path finding, and saving and loading a board.
     /// </summary>
     public partial class MainWindow
     {

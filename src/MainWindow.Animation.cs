@@ -14,7 +14,7 @@ using Shisen.Properties;
 namespace Shisen
 {
     //
-    // Interaction logic for MainWindow.xaml
+    // Removing, restoring and moving tiles; links and markers.
     //
     public partial class MainWindow : Window
     {

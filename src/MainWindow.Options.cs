@@ -10,7 +10,7 @@ namespace Shisen {
 
 
     /// <summary>
-    /// Interaktionslogik für MainWindow.xaml
+    /// Reading the hall of fame, and the option, mode and background items.
     /// </summary>
     public partial class MainWindow : System.Windows.Window {
         /// <summary>

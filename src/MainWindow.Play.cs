@@ -14,7 +14,7 @@ using System.Windows.Threading;
 namespace Shisen
 {
     /// <summary>
-    /// Interaction logic for MainWindow.xaml
+    /// Marking pairs, hints, the demo and the keyboard.
     /// </summary>
     public partial class MainWindow : Window
     {
