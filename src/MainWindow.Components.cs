@@ -164,19 +164,17 @@ namespace Shisen
 
         public delegate void opacityDelegate();
 
-        public delegate void nextPrimeDelegate(int tn);
+        public delegate void tileDelegate(int tn);
 
-        public delegate void nextPrimeDelegate2(MoveStr mov);
+        public delegate void moveDelegate(MoveStr mov);
 
-        public delegate void nextPrimeDelegate3(bool show);
+        public delegate void showDelegate(bool show);
 
-        public delegate void nextPrimeDelegate4();
+        public delegate void linkDelegate(Link link);
 
-        public delegate void nextPrimeDelegate5(Link link);
+        public delegate void markerDelegate(RedMarker m);
 
-        public delegate void nextPrimeDelegate6(RedMarker m);
-
-        public delegate void nextDelegate(string Text);
+        public delegate void textDelegate(string Text);
 
         /// <summary>
         /// The tree is built in code. Order matters: later Grid children draw over earlier ones in

@@ -138,14 +138,14 @@ namespace Shisen
         {
             // Wait makes sure the link is drawn before the display time starts. The display time
             // is GetDelay()*2/3 ms in the demo and 300 ms otherwise.
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate5(MarkedLink), (Link)link).Wait();
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(MarkedLink), (Link)link).Wait();
 
             if (Terminate)
                 Thread.Sleep(GetDelay() * 2 / 3);
             else
                 Thread.Sleep(300);
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate5(UnMarkLink), (Link)link).Wait();
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UnMarkLink), (Link)link).Wait();
         }
 
         private void MarkedLink(Link link)
@@ -169,29 +169,29 @@ namespace Shisen
             // blocks further hints.
             busy = 1;
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate5(DrawLink), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(DrawLink), (Link)link);
             Thread.Sleep(delay * 2);
             Thread.Sleep(GetDelay());
             busy = 0;
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate5(UndrawLink), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UndrawLink), (Link)link);
             Thread.Sleep(GetDelay());
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new nextDelegate(SetStatus2Text2), null);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new textDelegate(SetStatus2Text2), null);
         }
 
         private void MarkedLinkThread3(object link)
         {
             _hint.WaitOne();
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate5(DrawLink), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(DrawLink), (Link)link);
             Thread.Sleep(delay);
             _hint.Release();
             Thread.Sleep(GetDelay());
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate5(UndrawLink3), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UndrawLink3), (Link)link);
             Thread.Sleep(GetDelay());
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new nextDelegate(SetStatus2Text2), null);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new textDelegate(SetStatus2Text2), null);
 
             if (busy > 0)
                 busy = busy - 1;
@@ -461,12 +461,12 @@ namespace Shisen
                 if (pauseDemo == 99)
                 {
                     pauseDemo = 0;
-                    Dispatcher.BeginInvoke(DispatcherPriority.Background, new nextPrimeDelegate3(MyShowBoard), true);
+                    Dispatcher.BeginInvoke(DispatcherPriority.Background, new showDelegate(MyShowBoard), true);
                 }
                 else if (pauseDemo == 50)
                 {
                     idTimer2.Dispose();
-                    this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new nextPrimeDelegate3(RestartGame), true).Wait();
+                    this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new showDelegate(RestartGame), true).Wait();
                     pauseDemo = 0;
                     Terminate = false;
                 }
@@ -546,7 +546,7 @@ namespace Shisen
                 }
                 catch
                 {
-                    this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate5(RemoveTile), link).Wait();
+                    this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(RemoveTile), link).Wait();
                 }
 
                 if (GravityFlag() || FallFlag())
@@ -565,7 +565,7 @@ namespace Shisen
                     {
                         // If the direct call throws, attraction is repeated on the UI thread and
                         // waited for.
-                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate3(Attraction), false).Wait();
+                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new showDelegate(Attraction), false).Wait();
                     }
                 }
 

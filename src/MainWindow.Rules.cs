@@ -172,7 +172,7 @@ namespace Shisen
                       catch{
                         // The ordinal is read here on the calling thread before marshalling.
                         // SetFieldOrdinal then runs inside MoveTile2 on the UI thread.
-                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate2(MoveTile2), new MoveStr(col, to_y, GetOrdinal(col, from_y), X_tiles())).Wait();
+                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new moveDelegate(MoveTile2), new MoveStr(col, to_y, GetOrdinal(col, from_y), X_tiles())).Wait();
                       }
                     }
                     // The source is cleared only after the copy and the optional move, so
@@ -210,7 +210,7 @@ namespace Shisen
 			    SetFieldOrdinal(col2, to_y, GetOrdinal(col2, from_y));
                           }
                           catch{
-                            Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate2(MoveTile2), new MoveStr(col2, to_y, GetOrdinal(col2, from_y), X_tiles())).Wait();
+                            Dispatcher.BeginInvoke(DispatcherPriority.Send, new moveDelegate(MoveTile2), new MoveStr(col2, to_y, GetOrdinal(col2, from_y), X_tiles())).Wait();
                           }
                         }
                         SetField(col2, from_y, EMPTY);
@@ -319,7 +319,7 @@ namespace Shisen
 					    SetFieldOrdinal(y, x+1, GetOrdinal(y, x));
                                         }
                                         catch{
-                                            Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate2(MoveTile2), new MoveStr(y, x+1, GetOrdinal(y, x), X_tiles())).Wait();
+                                            Dispatcher.BeginInvoke(DispatcherPriority.Send, new moveDelegate(MoveTile2), new MoveStr(y, x+1, GetOrdinal(y, x), X_tiles())).Wait();
                                         }
                                     }
                                     SetField(y, x, EMPTY);
@@ -340,7 +340,7 @@ namespace Shisen
 					    SetFieldOrdinal(y, x-1, GetOrdinal(y, x));
                                         }
                                         catch{
-                                            Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate2(MoveTile2), new MoveStr(y, x-1, GetOrdinal(y, x), X_tiles())).Wait();
+                                            Dispatcher.BeginInvoke(DispatcherPriority.Send, new moveDelegate(MoveTile2), new MoveStr(y, x-1, GetOrdinal(y, x), X_tiles())).Wait();
                                         }
                                     }
                                     SetField(y, x, EMPTY);
@@ -368,7 +368,7 @@ namespace Shisen
 					SetFieldOrdinal(x+1, y, GetOrdinal(x, y));
                                     }
                                     catch{
-                                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate2(MoveTile2), new MoveStr(x+1, y, GetOrdinal(x,y), X_tiles())).Wait();
+                                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new moveDelegate(MoveTile2), new MoveStr(x+1, y, GetOrdinal(x,y), X_tiles())).Wait();
                                     }
                                 }
                                 SetField(x, y, EMPTY);
@@ -390,7 +390,7 @@ namespace Shisen
 					SetFieldOrdinal(x-1, y, GetOrdinal(x, y));
                                     }
                                     catch{
-                                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate2(MoveTile2), new MoveStr(x-1, y, GetOrdinal(x,y), X_tiles())).Wait();
+                                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new moveDelegate(MoveTile2), new MoveStr(x-1, y, GetOrdinal(x,y), X_tiles())).Wait();
                                     }
                                 }
                                 SetField(x, y, EMPTY);
@@ -516,7 +516,7 @@ namespace Shisen
 			SetFieldOrdinal(to_x, to_y, GetOrdinal(from_x, from_y));
                     }
                     catch{
-                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate2(MoveTileGreen2), new MoveStr(to_x, to_y, GetOrdinal(from_x, from_y), X_tiles())).Wait();
+                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new moveDelegate(MoveTileGreen2), new MoveStr(to_x, to_y, GetOrdinal(from_x, from_y), X_tiles())).Wait();
                     }
                 }
                 SetField(from_x, from_y, EMPTY);

@@ -254,7 +254,7 @@ namespace Shisen
             catch 
             {
                 // Schedule the call on the thread that owns the visual.
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new nextPrimeDelegate(UpdateColor), (int)tn);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new tileDelegate(UpdateColor), (int)tn);
 
             }                                   
         }
@@ -313,7 +313,7 @@ namespace Shisen
                 catch
                 {
                     // Schedule the call on the thread that owns the visual.
-                    this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new nextPrimeDelegate6(RemMarker), Marker).Wait();
+                    this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new markerDelegate(RemMarker), Marker).Wait();
                     return Marker;
                 }
             }
