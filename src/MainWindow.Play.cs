@@ -138,14 +138,14 @@ namespace Shisen
         {
             // Wait makes sure the link is drawn before the display time starts. The display time
             // is GetDelay()*2/3 ms in the demo and 300 ms otherwise.
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(MarkedLink), (Link)link).Wait();
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(MarkedLink), link).Wait();
 
             if (Terminate)
                 Thread.Sleep(GetDelay() * 2 / 3);
             else
                 Thread.Sleep(300);
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UnMarkLink), (Link)link).Wait();
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UnMarkLink), link).Wait();
         }
 
         private void MarkedLink(Link link)
@@ -169,12 +169,12 @@ namespace Shisen
             // blocks further hints.
             busy = 1;
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(DrawLink), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(DrawLink), link);
             Thread.Sleep(delay * 2);
             Thread.Sleep(GetDelay());
             busy = 0;
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UndrawLink), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UndrawLink), link);
             Thread.Sleep(GetDelay());
 
             this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new textDelegate(SetStatus2Text2), null);
@@ -184,12 +184,12 @@ namespace Shisen
         {
             _hint.WaitOne();
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(DrawLink), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(DrawLink), link);
             Thread.Sleep(delay);
             _hint.Release();
             Thread.Sleep(GetDelay());
 
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UndrawLink3), (Link)link);
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new linkDelegate(UndrawLink3), link);
             Thread.Sleep(GetDelay());
             this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new textDelegate(SetStatus2Text2), null);
 
@@ -407,8 +407,8 @@ namespace Shisen
 
             if (hs.seconds != 0)
             {
-                double p = (double)max / (double)hs.seconds;
-                double f = Math.Sqrt((double)max / 84.0);
+                double p = max / hs.seconds;
+                double f = Math.Sqrt(max / 84.0);
 
                 return (int)((int)(p / 0.14 * 100.0) * f);
             }
@@ -583,7 +583,7 @@ namespace Shisen
 
         private void KeyUpEventHanlder(object sender, KeyEventArgs e)
         {
-            if (((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.P)) || (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Pause)))
+            if (((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.P)) || ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Pause)))
                 PauseStripMenuItem_Click(null, null);
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.F))
             {
@@ -623,12 +623,12 @@ namespace Shisen
             else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.A))
                 this.GetHint_A();
 
-            else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Space) && this.Terminate)
+            else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Space) && this.Terminate)
             {
                 StopDemoTimer();
                 this.Terminate = false;
             }
-            else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.F1))
+            else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.F1))
             {
                 this.Call_Help();
             }
@@ -663,58 +663,58 @@ namespace Shisen
                 // only when keyboard control is enabled in settings.
                 if ((!this.Terminate) && Shisen.Properties.Settings.Default.mouseKeyboard)
                 {
-                    if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Down) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.V))
+                    if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Down) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.V))
                     {
                         DisCursDown();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Up) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.R))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Up) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.R))
                     {
                         DisCursUp();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Left) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.D))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Left) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.D))
                     {
                         DisCursLeft();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Right) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.G))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Right) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.G))
                     {
                         DisCursRight();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Home) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.E))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Home) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.E))
                     {
                         DisCursHome();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.End) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.C))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.End) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.C))
                     {
                         DisCursEnd();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Prior) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.T))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Prior) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.T))
                     {
                         DisCursPageUp();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == Key.Next) || ((int)Keyboard.Modifiers == 0) && (e.Key == Key.B))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Next) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.B))
                     {
                         DisCursNext();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == (Key.Return)) || ((int)Keyboard.Modifiers == 0) && (e.Key == (Key.F)) || ((int)Keyboard.Modifiers == 0) && (e.Key == (Key.Clear)) || ((int)Keyboard.Modifiers == 0) && (e.Key == (Key.Space)))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.Return)) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.F)) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.Clear)) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.Space)))
                     {
                         // Cells are numbered row by row: cursor (3, 2) on a 14-wide board is 31.
                         LeftMouseClicked(this.disCursY * X_tiles() + this.disCursX);
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == (Key.Delete)) || ((int)Keyboard.Modifiers == 0) && (e.Key == (Key.LeftShift)) || ((int)Keyboard.Modifiers == 0) && (e.Key == (Key.RightShift)))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.Delete)) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.LeftShift)) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.RightShift)))
                     {
                         GetHint_R();
                         return;
                     }
-                    else if (((int)Keyboard.Modifiers == 0) && (e.Key == (Key.N)) || ((int)Keyboard.Modifiers == 0) && (e.Key == (Key.Insert)))
+                    else if ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.N)) || (Keyboard.Modifiers == ModifierKeys.None) && (e.Key == (Key.Insert)))
                     {
                         RightMouseClicked(disCursY * X_tiles() + disCursX);
                         return;
@@ -722,7 +722,7 @@ namespace Shisen
                 }
 
                 // During the demo, any other key except Escape stops it.
-                if (this.Terminate && !((int)Keyboard.Modifiers == 0 && e.Key == Key.Escape))
+                if (this.Terminate && !(Keyboard.Modifiers == ModifierKeys.None && e.Key == Key.Escape))
                 {
                     StopDemoTimer();
                     this.Terminate = false;

@@ -27,7 +27,7 @@ namespace Shisen
 			myPCamera.NearPlaneDistance = 1;
 			// The perspective camera is shifted less to the side when the board is 14 columns
 			// wide.
-			myPCamera.Position = new System.Windows.Media.Media3D.Point3D(nx == 14? 0.1 : 0.3, -(double)1.0, 15.0);
+			myPCamera.Position = new System.Windows.Media.Media3D.Point3D(nx == 14? 0.1 : 0.3, -1.0, 15.0);
 			myPCamera.LookDirection = new System.Windows.Media.Media3D.Vector3D(0, 1.6, -15);
 			myPCamera.UpDirection = new System.Windows.Media.Media3D.Vector3D(0.0, 3.0, 0.0);
 			SetCameraFieldOfView(myViewport.ActualWidth, myViewport.ActualHeight);

@@ -81,7 +81,7 @@ namespace Shisen
 
 
             //Perform the hit test
-            if (args.LeftButton.ToString() == "Pressed")
+            if (args.LeftButton == MouseButtonState.Pressed)
             {
                 try
                 {
@@ -93,7 +93,7 @@ namespace Shisen
                     if (Properties.Settings.Default.suppressBeep == false) { SystemSounds.Beep.Play(); }
                 }
             }
-            if (args.RightButton.ToString() == "Pressed")
+            if (args.RightButton == MouseButtonState.Pressed)
             {
                 try
                 {
@@ -254,7 +254,7 @@ namespace Shisen
             catch 
             {
                 // Schedule the call on the thread that owns the visual.
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new tileDelegate(UpdateColor), (int)tn);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new tileDelegate(UpdateColor), tn);
 
             }                                   
         }
