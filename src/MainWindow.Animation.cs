@@ -40,8 +40,7 @@ namespace Shisen
             // GetDelay() timing does not apply.
             if (Shisen.Properties.Settings.Default.suppress3D)
             {
-                TranslateTransform3D tilePos = new TranslateTransform3D();
-                tilePos = TilePos(myCubes[Ordinal].placement);
+                TranslateTransform3D tilePos = TilePos(myCubes[Ordinal].placement);
                 tilePos.OffsetZ = TOONEAR;
 
                 Transform3DGroup hiddenTransformGroup = new Transform3DGroup();
@@ -298,8 +297,6 @@ namespace Shisen
                 default:
                     z = .18; break;
             }
-            TranslateTransform3D RedMarkerPosition = new TranslateTransform3D( //The initial position of the model3D
-            new Vector3D(0, 0, 0));
             // The constructor colour is what shows when links are not animated; when animated, the
             // brush pulses between yellow and this colour every 250 ms.
             SolidColorBrush mediaBrush = new SolidColorBrush(Color.FromArgb(A, R, G, B));
@@ -454,7 +451,7 @@ namespace Shisen
             group0.Children.Add(Bottom);
             group0.Children.Add(Right);
 
-            RedMarkerPosition = TilePos(ordinal);
+            TranslateTransform3D RedMarkerPosition = TilePos(ordinal);
             // The marker is lifted z + 0.2 above the tile position so it sits over the tile face.
             RedMarkerPosition.OffsetZ += z + 0.2;
             group0.Transform = RedMarkerPosition;
@@ -470,8 +467,7 @@ namespace Shisen
             // With 3D suppressed the tile snaps back to its grid spot at Z 0 with no fly-in.
             if (Shisen.Properties.Settings.Default.suppress3D)
             {
-                TranslateTransform3D tilePositionInGrid = new TranslateTransform3D();
-                tilePositionInGrid = TilePos(myCubes[ordinal].placement);
+                TranslateTransform3D tilePositionInGrid = TilePos(myCubes[ordinal].placement);
                 tilePositionInGrid.OffsetZ = 0;
                 cube1TransformGroup = new Transform3DGroup();
                 cube1TransformGroup.Children.Add(tilePositionInGrid);
@@ -510,7 +506,6 @@ namespace Shisen
             // Unlike RemoveTile, this group holds no TilePos transform, so the From and To values
             // here are absolute positions rather than offsets from the grid spot.
             cube1TransformGroup = new Transform3DGroup();
-            cube1TransformGroup.Children.Clear();
             cube1TransformGroup.Children.Add(flyZ);
             cube1TransformGroup.Children.Add(flyY);
             cube1TransformGroup.Children.Add(flyX);
@@ -642,8 +637,7 @@ namespace Shisen
             // placed at its grid spot with its saved depth.
             for (int a = 0; a < siz; a++)
             {
-                TranslateTransform3D flyZ = new TranslateTransform3D();
-                flyZ = TilePos(myCubes[a].placement);
+                TranslateTransform3D flyZ = TilePos(myCubes[a].placement);
                 flyZ.OffsetZ = loadedZorderForCubes[a];
 
                 cube1TransformGroup = new Transform3DGroup();

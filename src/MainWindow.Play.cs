@@ -427,8 +427,7 @@ namespace Shisen
             // Terminate marks the demo as running. The timer fires at once and then every
             // GetDelay()*2 ms.
             Terminate = true;
-            int dueTime = 1000;
-            dueTime = GetDelay() * 2;
+            int dueTime = GetDelay() * 2;
             demoLink = new Link[25];
             demoLink2 = new Link[25];
 

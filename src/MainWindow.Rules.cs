@@ -719,8 +719,7 @@ namespace Shisen
 		tmp = _undo.count();
 		bw.Write( tmp );
 		for ( int i=0;i<_undo.count();i++){
-			Move move;
-			move = _undo.take(i);
+			Move move = _undo.take(i);
 			// Each entry is put back at index i right after take, so the history is written in
 			// order and left in place.
 			_undo.insert(i, move);
@@ -739,8 +738,7 @@ namespace Shisen
 		tmp = _redo.count();
 		bw.Write( tmp );
 		for ( int i=0;i<_redo.count();i++){
-			Move move;
-			move = _redo.take(i);
+			Move move = _redo.take(i);
 			_redo.insert(i, move);
 			bw.Write( move.x1 );
 			bw.Write( move.x2 );
@@ -1013,10 +1011,10 @@ namespace Shisen
 		UpdateWindowText();
 
 		tmp = br.ReadInt32();
-		Settings.Default.CheatMode = (tmp == 1) ? true : false;
+		Settings.Default.CheatMode = tmp == 1;
 
 		tmp = br.ReadInt32();
-		Settings.Default.DemoUsed = (tmp == 1) ? true : false;
+		Settings.Default.DemoUsed = tmp == 1;
 
 		// Files that end before the tile set member keep the current tile set.
 		if( br.BaseStream.Position != br.BaseStream.Length ){

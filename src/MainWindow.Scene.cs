@@ -66,7 +66,6 @@ namespace Shisen
 			disCurs.SetValue(name, "Side 2");
 			disCurs.Geometry = disCursPlane;
 			disCursModel.Children.Add(disCurs);
-			TranslateTransform3D translation = new TranslateTransform3D(new Vector3D(0, 0, 0));
 
 			// Cubes are stored row by row. With nx = 14, the cell i = 3, j = 2 is at index 2*14+3
 			// = 31.
@@ -87,7 +86,7 @@ namespace Shisen
 					// runs.
 					if (Properties.Settings.Default.suppress3D)
 					{
-						translation = TilePos(myCubes[j*nx+i].placement);
+						TranslateTransform3D translation = TilePos(myCubes[j*nx+i].placement);
 						cube1TransformGroup = new Transform3DGroup();
 						cube1TransformGroup.Children.Add(translation);
 						myCubes[j*nx+i].group.Transform = cube1TransformGroup;
@@ -122,7 +121,6 @@ namespace Shisen
 						#endregion
 
 						cube1TransformGroup = new Transform3DGroup();
-						cube1TransformGroup.Children.Clear();
 						// Each of the three transforms animates one offset and leaves the other
 						// two at 0. The group adds them, so the cube ends exactly at
 						// TilePos(placement).

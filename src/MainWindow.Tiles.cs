@@ -448,8 +448,6 @@ namespace Shisen
             ImageBrush brushRight11 = new ImageBrush();
 
             SolidColorBrush sb3 = new SolidColorBrush(Color.FromArgb(255, 255, 255, 0)) { Opacity = 1.0 };
-            SolidColorBrush sb2= new SolidColorBrush(Color.FromArgb(255, 255, 127, 0));
-            sb2.Opacity=1.0;
             // Sets 1, 10 and 11 use the "11" edge images. Sets 2, 7, 9 and 15–19 use the plain
             // ones. All other sets get solid edge colours from their rows in the TileLeft,
             // TileBottom and TileRight tables, which hold alpha, red, green and blue in that
@@ -464,8 +462,7 @@ namespace Shisen
                     brushBottom11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/bottomSide11.png"));
                     brushTop11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/topSide11.png"));
                     brushRight11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/rightSide11.png"));
-                    DiffuseMaterial dmat3 = new DiffuseMaterial(sb3);
-                    side1.Material = dmat3;
+                    side1.Material = new DiffuseMaterial(sb3);
 
                     side2.Material = side2Material;
                     side3.Material = new DiffuseMaterial(brushBottom11);
@@ -486,8 +483,7 @@ namespace Shisen
                     brushBottom11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/bottomSide.png"));
                     brushTop11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/topSide.png"));
                     brushRight11.ImageSource = new BitmapImage(new Uri("pack://application:,,,/Resources/rightSide.png"));
-                    DiffuseMaterial dmat12 = new DiffuseMaterial(sb3);
-                    side1.Material = dmat12;
+                    side1.Material = new DiffuseMaterial(sb3);
 
                     side2.Material = side2Material;
                     side3.Material = new DiffuseMaterial(brushBottom11);
@@ -518,8 +514,6 @@ namespace Shisen
             // Nothing exists to rebuild before the first board is built.
             if (myCubes == null) { return; }
 
-            TranslateTransform3D tt = new TranslateTransform3D(new Vector3D(0, 0, 0));
-
             // Redo is emptied before everything is undone, so the CanRedo loop at the end can only
             // replay what this undo loop leaves on it.
             while (!(_redo.count() == 0))
@@ -537,7 +531,7 @@ namespace Shisen
                     if (Properties.Settings.Default.suppress3D)
                     {
                         cube1TransformGroup = new Transform3DGroup();
-                        tt = TilePos(i);
+                        TranslateTransform3D tt = TilePos(i);
                         cube1TransformGroup.Children.Add(tt);
                     }
                     else
@@ -576,7 +570,6 @@ namespace Shisen
                             HandoffBehavior.Compose);
 
                         cube1TransformGroup = new Transform3DGroup();
-                        cube1TransformGroup.Children.Clear();
                         cube1TransformGroup.Children.Add(ttz);
                         cube1TransformGroup.Children.Add(tty);
                         cube1TransformGroup.Children.Add(ttx);
@@ -678,8 +671,7 @@ namespace Shisen
                     daNewy.To = TilePos(i).OffsetY;
                     daNewZ.To = TilePos(i).OffsetZ;
 
-                    TranslateTransform3D newPos = new TranslateTransform3D(new Vector3D(0, 0, 0));
-                newPos = TilePos(i);
+                TranslateTransform3D newPos = TilePos(i);
                 cube1TransformGroup = new Transform3DGroup();
                 cube1TransformGroup.Children.Add(newPos);
                     myCubes[i].group.Transform = cube1TransformGroup;

@@ -381,9 +381,7 @@ public partial class MainWindow : Window
 		/// </summary>
 		public void ShowDisCurs(bool show)
 		{
-			TranslateTransform3D translateTransformDisCurs = new TranslateTransform3D();
-
-			translateTransformDisCurs = TilePos(( disCursY * X_tiles()) + disCursX );
+			TranslateTransform3D translateTransformDisCurs = TilePos(( disCursY * X_tiles()) + disCursX );
 			double depth = (show) ? 0 : TOONEAR;
 			TranslateTransform3D translations = new TranslateTransform3D(new Vector3D(translateTransformDisCurs.OffsetX, translateTransformDisCurs.OffsetY, depth));
 			Transform3DGroup cube1TransformGroup = new Transform3DGroup();
@@ -420,8 +418,7 @@ public partial class MainWindow : Window
 		{
 			for (int loop = 0; loop < (X_tiles() * Y_tiles()); loop++)
 			{
-				double depth = 0;
-				depth = loadedZorderForCubes[loop];
+				double depth = loadedZorderForCubes[loop];
 				TranslateTransform3D translations = new TranslateTransform3D(new Vector3D(myCubes[loop].group.Transform.Value.OffsetX, myCubes[loop].group.Transform.Value.OffsetY, depth));
 				myCubes[loop].group.Transform = translations;
 			}
@@ -473,8 +470,7 @@ public partial class MainWindow : Window
 			if (Shisen.Properties.Settings.Default.firstRun)
 			{
 				string localLanguage;
-				System.Globalization.CultureInfo a = new System.Globalization.CultureInfo("en-US");
-				a = System.Globalization.CultureInfo.CurrentCulture;
+				System.Globalization.CultureInfo a = System.Globalization.CultureInfo.CurrentCulture;
 				// Takes the upper-case two-letter prefix of the culture name, so "fr-CA" gives
 				// "FR". The culture name must be at least two characters long.
 				localLanguage = a.Name.ToUpper().Substring(0, 2);
