@@ -245,7 +245,7 @@ namespace Shisen
                     if(l1 && line!=-1)
                         break;
                     for (y = 0; y < Y_tiles(); y++) {
-                        if(GetField(x, y) != 0){
+                        if(GetField(x, y) != EMPTY){
                             l1 = true;
                             line = -1;
                             break;
@@ -260,7 +260,7 @@ namespace Shisen
                     ll = true;
                     for (x = line + 1; x < X_tiles(); x++) {
                         for (y = 0; y < Y_tiles(); y++) {
-                            if (GetField(x, y) != 0) {
+                            if (GetField(x, y) != EMPTY) {
                                 ll = false;
                                 break;
                             }
@@ -277,7 +277,7 @@ namespace Shisen
                         if(l1 && line!=-1)
                             break;
                         for (x = 0; x < X_tiles(); x++) {
-                            if(GetField(x, y) != 0){
+                            if(GetField(x, y) != EMPTY){
                                 l1 = true;
                                 line = -1;
                                 break;
@@ -290,7 +290,7 @@ namespace Shisen
                         ll = true;
                         for (y = line + 1; y < Y_tiles(); y++) {
                             for (x = 0; x < X_tiles(); x++) {
-                                if (GetField(x, y) != 0) {
+                                if (GetField(x, y) != EMPTY) {
                                     ll = false;
                                     break;
                                 }
@@ -891,7 +891,7 @@ namespace Shisen
 			loadedZorderForCubes[i] = br.ReadInt32();
 			if(loadedZorderForCubes[i] == 15) // This must be caused by my mistake. 
 						  // Tile which has 10 in ZOrder should be detected[(15/5)%3 == 0]
-				loadedZorderForCubes[i] = 25; // This causes to show error when loading the game though
+				loadedZorderForCubes[i] = TOONEAR; // This causes to show error when loading the game though
 			                                  // you can continue with good result.
 			field[i].m = 0;
 		}
@@ -1098,7 +1098,7 @@ namespace Shisen
             int i = GetField(x, y);
 
             // Right-clicking an empty cell only signals an error and clears the marks.
-            if(i==0){
+            if(i==EMPTY){
 		MarkError();
                 ClearMark(-2);
                 return;
