@@ -116,19 +116,19 @@ namespace Shisen
                 SolidColorBrush brush1 = new SolidColorBrush();
                 if (Settings.Default.animatedLinks)
                 {
-                    ColorAnimation barguAnimation = new ColorAnimation();
-                    barguAnimation.From = Colors.Red;
-                    barguAnimation.To = Colors.Yellow;
-                    barguAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(250));
-                    barguAnimation.AutoReverse = true;
-                    barguAnimation.RepeatBehavior = RepeatBehavior.Forever;
-                    brush1.BeginAnimation(SolidColorBrush.ColorProperty, barguAnimation);
+                    ColorAnimation colorAnimation = new ColorAnimation();
+                    colorAnimation.From = Colors.Red;
+                    colorAnimation.To = Colors.Yellow;
+                    colorAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(250));
+                    colorAnimation.AutoReverse = true;
+                    colorAnimation.RepeatBehavior = RepeatBehavior.Forever;
+                    brush1.BeginAnimation(SolidColorBrush.ColorProperty, colorAnimation);
                 }
                 // While the colour animation runs it overrides this base colour, so the fixed
                 // yellow shows only when animatedLinks is off.
                 brush1.Color = Color.FromArgb(255, 255, 255, 0);
                 brush1.Opacity = .7;
-                DiffuseMaterial barguMatie = new DiffuseMaterial(brush1);
+                DiffuseMaterial material = new DiffuseMaterial(brush1);
                 for (ordinal = 0; ordinal < 3; ordinal++)
                 {
                     // linkPath needs at least four entries. The first point whose x is -2 ends the
@@ -234,7 +234,7 @@ namespace Shisen
                     triangleMesh[ordinal].TextureCoordinates.Add(new Point(0, 0));
                     mdl[ordinal] = new GeometryModel3D()
                     {
-                        Material = barguMatie,
+                        Material = material,
                         Geometry = triangleMesh[ordinal]
                     };
                     mdl[ordinal].SetValue(name, "Side ?");
@@ -302,16 +302,16 @@ namespace Shisen
             SolidColorBrush mediaBrush = new SolidColorBrush(Color.FromArgb(A, R, G, B));
             if (Shisen.Properties.Settings.Default.animatedLinks)
             {
-                ColorAnimation barguAnimation = new ColorAnimation();
-                barguAnimation.From = Color.FromArgb(255, 255, 255, 0);
-                barguAnimation.To = Color.FromArgb(A, R, G, B);
-                barguAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(250));
-                barguAnimation.AutoReverse = true;
-                barguAnimation.RepeatBehavior = RepeatBehavior.Forever;
-                mediaBrush.BeginAnimation(SolidColorBrush.ColorProperty, barguAnimation);
+                ColorAnimation colorAnimation = new ColorAnimation();
+                colorAnimation.From = Color.FromArgb(255, 255, 255, 0);
+                colorAnimation.To = Color.FromArgb(A, R, G, B);
+                colorAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(250));
+                colorAnimation.AutoReverse = true;
+                colorAnimation.RepeatBehavior = RepeatBehavior.Forever;
+                mediaBrush.BeginAnimation(SolidColorBrush.ColorProperty, colorAnimation);
             }
             mediaBrush.Opacity = .7;
-            DiffuseMaterial barguMatie = new DiffuseMaterial(mediaBrush);
+            DiffuseMaterial material = new DiffuseMaterial(mediaBrush);
             // Left
 
             TriangleMeshLeft.Positions.Add(new Point3D(-x, -y, 0));
@@ -441,10 +441,10 @@ namespace Shisen
             Top.Geometry = TriangleMeshTop;
             Bottom.Geometry = TriangleMeshBottom;
             Right.Geometry = TriangleMeshRight;
-            Left.Material = barguMatie;
-            Top.Material = barguMatie;
-            Bottom.Material = barguMatie;
-            Right.Material = barguMatie;
+            Left.Material = material;
+            Top.Material = material;
+            Bottom.Material = material;
+            Right.Material = material;
 
             group0.Children.Add(Left);
             group0.Children.Add(Top);
@@ -599,7 +599,7 @@ namespace Shisen
         //
         public void LoadBoard(int siz, int oldSize)
         {
-            ModelVisual3D modelPortManet = new ModelVisual3D();
+            ModelVisual3D modelVisual = new ModelVisual3D();
             // The stored marker is dropped because the scene it was part of is being torn down.
             firstMarker = null;
             // Only the first oldSize cubes are removed from the scene; a failed removal is
@@ -622,10 +622,10 @@ namespace Shisen
                 allModels.Children.Remove(myDLight);
             }
             catch { }
-            modelPortManet.Content = allModels;
+            modelVisual.Content = allModels;
             try
             {
-                myViewport.Children.Remove(modelPortManet);
+                myViewport.Children.Remove(modelVisual);
             }
             catch { }
             myViewport.Children.Clear();

@@ -182,7 +182,7 @@ namespace Shisen
         /// </summary>
         private void InitializeComponent()
         {
-            KeyUp += KeyUpEventHanlder;
+            KeyUp += KeyUpEventHandler;
 
             panel = new Grid();
             Content = panel;

@@ -580,7 +580,7 @@ namespace Shisen
             this.TileMadeMove(this.GetOrdinal(plnk.x1, plnk.y1), this.GetOrdinal(plnk.x2, plnk.y2));
         }
 
-        private void KeyUpEventHanlder(object sender, KeyEventArgs e)
+        private void KeyUpEventHandler(object sender, KeyEventArgs e)
         {
             if (((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.P)) || ((Keyboard.Modifiers == ModifierKeys.None) && (e.Key == Key.Pause)))
                 PauseStripMenuItem_Click(null, null);
@@ -771,17 +771,17 @@ namespace Shisen
             myRestoreTimer = new Timer[nx * ny];
             myTimerCtr = 0;
 
-            int selecta = Shisen.Properties.Settings.Default.tileSet;
+            int tileSet = Shisen.Properties.Settings.Default.tileSet;
 
             // Meshes and brush are rebuilt only when a new brush is requested.
             if (newBrush)
             {
-                DrawMeshes(selecta, false);
+                DrawMeshes(tileSet, false);
             }
 
             if (newBrush)
             {
-                CreateBrush(selecta);
+                CreateBrush(tileSet);
             }
 
             DrawSomeModels(nx, ny);

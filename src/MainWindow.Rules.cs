@@ -794,7 +794,7 @@ namespace Shisen
 
 		// Size of the board before loading, taken before _x_tiles and _y_tiles are overwritten. It
 		// is passed on together with the loaded count.
-		int newSize = X_tiles()*Y_tiles();
+		int oldSize = X_tiles()*Y_tiles();
 
 		EndPause();		// while the saved depths still belong to this board
 		Terminate = false;      // After loading game, this must be changed anyway
@@ -1029,7 +1029,7 @@ namespace Shisen
 
 		mark_x = mark_y = -1;		// UpdateField() uses these
  		
-		LoadBoard( tmp2, newSize );
+		LoadBoard( tmp2, oldSize );
 		MenuItem_Click( TileSetItems()[Settings.Default.tileSet], null );	// checks and draws the loaded tile set
 		
 		LoadGame = false;

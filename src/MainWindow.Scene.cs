@@ -110,23 +110,23 @@ namespace Shisen
 						// GetDelay is called once per axis, so X, Y and Z may get different
 						// durations and the cube can reach its place along a curved path.
 						Daz.Duration = new Duration(TimeSpan.FromMilliseconds(GetDelay()));
-						TranslateTransform3D litranslationZ = new TranslateTransform3D();
-						litranslationZ.BeginAnimation(TranslateTransform3D.OffsetZProperty, Daz, HandoffBehavior.Compose);
+						TranslateTransform3D translationZ = new TranslateTransform3D();
+						translationZ.BeginAnimation(TranslateTransform3D.OffsetZProperty, Daz, HandoffBehavior.Compose);
 						Dax.Duration = new Duration(TimeSpan.FromMilliseconds(GetDelay()));
-						TranslateTransform3D litranslation = new TranslateTransform3D();
-						litranslation.BeginAnimation(TranslateTransform3D.OffsetXProperty, Dax, HandoffBehavior.Compose);
+						TranslateTransform3D translationX = new TranslateTransform3D();
+						translationX.BeginAnimation(TranslateTransform3D.OffsetXProperty, Dax, HandoffBehavior.Compose);
 						Day.Duration = new Duration(TimeSpan.FromMilliseconds(GetDelay()));
-						TranslateTransform3D litranslationY = new TranslateTransform3D();
-						litranslationY.BeginAnimation(TranslateTransform3D.OffsetYProperty, Day, HandoffBehavior.Compose);
+						TranslateTransform3D translationY = new TranslateTransform3D();
+						translationY.BeginAnimation(TranslateTransform3D.OffsetYProperty, Day, HandoffBehavior.Compose);
 						#endregion
 
 						cube1TransformGroup = new Transform3DGroup();
 						// Each of the three transforms animates one offset and leaves the other
 						// two at 0. The group adds them, so the cube ends exactly at
 						// TilePos(placement).
-						cube1TransformGroup.Children.Add(litranslationZ);
-						cube1TransformGroup.Children.Add(litranslationY);
-						cube1TransformGroup.Children.Add(litranslation);
+						cube1TransformGroup.Children.Add(translationZ);
+						cube1TransformGroup.Children.Add(translationY);
+						cube1TransformGroup.Children.Add(translationX);
 						myCubes[j*nx+i].group.Transform = cube1TransformGroup;
 					}
 				}
@@ -136,34 +136,34 @@ namespace Shisen
 			// Only side2 is cloned per cube; side1 and side3 to side6 are the same GeometryModel3D
 			// instances added to every cube group. A later material change on one of them, as
 			// DrawMeshes makes, shows on every tile at once.
-			for (int strana=0; strana<nx*ny; strana++)
+			for (int ordinal=0; ordinal<nx*ny; ordinal++)
 			{
-				myCubes[strana].group.Children.Add(side1);
-				side2.SetValue(name, string.Format("{0}", strana));
+				myCubes[ordinal].group.Children.Add(side1);
+				side2.SetValue(name, string.Format("{0}", ordinal));
 				// Tile numbers start at 1 and index brush from 0, so tile 3 uses brush[2]. A tile
 				// value of 0 would index -1 and throw.
-				side2.Material = new DiffuseMaterial(brush[myCubes[strana].tile-1]);
+				side2.Material = new DiffuseMaterial(brush[myCubes[ordinal].tile-1]);
 
 				if (LoadGame == false)
 				{
-					SetTileOrdinal(strana);
+					SetTileOrdinal(ordinal);
 				}
 
 				// Clone gives a deep copy of the face, including its mesh and material. The name
 				// and tile brush must be set on side2 before this call, and later changes to side2
 				// or side2Plane do not reach cubes already built.
-				myCubes[strana].side2 = side2.Clone();
-				myCubes[strana].side3 = side3;
-				myCubes[strana].side4 = side4;
-				myCubes[strana].side5 = side5;
-				myCubes[strana].side6 = side6;
+				myCubes[ordinal].side2 = side2.Clone();
+				myCubes[ordinal].side3 = side3;
+				myCubes[ordinal].side4 = side4;
+				myCubes[ordinal].side5 = side5;
+				myCubes[ordinal].side6 = side6;
 
 
-				myCubes[strana].group.Children.Add(myCubes[strana].side2);
-				myCubes[strana].group.Children.Add(side3);
-				myCubes[strana].group.Children.Add(side4);
-				myCubes[strana].group.Children.Add(side5);
-				myCubes[strana].group.Children.Add(side6);
+				myCubes[ordinal].group.Children.Add(myCubes[ordinal].side2);
+				myCubes[ordinal].group.Children.Add(side3);
+				myCubes[ordinal].group.Children.Add(side4);
+				myCubes[ordinal].group.Children.Add(side5);
+				myCubes[ordinal].group.Children.Add(side6);
 			}
 
 			// Cubes join the scene in index order, and the cursor and lights are added after them.

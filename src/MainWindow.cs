@@ -220,31 +220,30 @@ public partial class MainWindow : Window
 
 		/// <summary>
 		/// Home moves one step up and to the left. If only one of the two is possible, it takes
-		/// that step alone. It beeps only when the cursor is already in the top-left corner. Here
-		/// ok means a horizontal step is possible and want means a vertical one is.
+		/// that step alone. It beeps only when the cursor is already in the top-left corner.
 		/// </summary>
 		private void DisCursHome()
 		{
-			bool ok = true;
-			bool want = true;
+			bool horizontal = true;
+			bool vertical = true;
 
 			if (disCursX > 0)
-			{ ok = true; }
+			{ horizontal = true; }
 			else
-			{ ok = false; }
+			{ horizontal = false; }
 			if (disCursY > 0)
-			{ want = true; }
+			{ vertical = true; }
 			else
-			{ want = false; }
-			if (want && ok)
+			{ vertical = false; }
+			if (vertical && horizontal)
 			{ MoveDisCurs(disCursX - 1, disCursY - 1, X_tiles()); }
 			else
 			{
-				if (want)
+				if (vertical)
 				{ MoveDisCurs(disCursX, disCursY - 1, X_tiles()); }
 				else
 				{
-					if (ok)
+					if (horizontal)
 					{ MoveDisCurs(disCursX - 1, disCursY, X_tiles()); }
 					else
 					{
@@ -264,26 +263,26 @@ public partial class MainWindow : Window
 		/// </summary>
 		private void DisCursEnd()
 		{
-			bool ok = true;
-			bool want = true;
+			bool horizontal = true;
+			bool vertical = true;
 
 			if (disCursX > 0)
-			{ ok = true; }
+			{ horizontal = true; }
 			else
-			{ ok = false; }
+			{ horizontal = false; }
 			if (disCursY < Y_tiles() - 1)
-			{ want = true; }
+			{ vertical = true; }
 			else
-			{ want = false; }
-			if (want && ok)
+			{ vertical = false; }
+			if (vertical && horizontal)
 			{ MoveDisCurs(disCursX - 1, disCursY + 1, X_tiles()); }
 			else
 			{
-				if (want)
+				if (vertical)
 				{ MoveDisCurs(disCursX, disCursY + 1, X_tiles()); }
 				else
 				{
-					if (ok)
+					if (horizontal)
 					{ MoveDisCurs(disCursX - 1, disCursY, X_tiles()); }
 					else
 					{
@@ -303,26 +302,26 @@ public partial class MainWindow : Window
 		/// </summary>
 		private void DisCursPageUp()
 		{
-			bool ok = true;
-			bool want = true;
+			bool horizontal = true;
+			bool vertical = true;
 
 			if (disCursX < X_tiles() - 1)
-			{ ok = true; }
+			{ horizontal = true; }
 			else
-			{ ok = false; }
+			{ horizontal = false; }
 			if (disCursY > 0)
-			{ want = true; }
+			{ vertical = true; }
 			else
-			{ want = false; }
-			if (want && ok)
+			{ vertical = false; }
+			if (vertical && horizontal)
 			{ MoveDisCurs(disCursX + 1, disCursY - 1, X_tiles()); }
 			else
 			{
-				if (want)
+				if (vertical)
 				{ MoveDisCurs(disCursX, disCursY - 1, X_tiles()); }
 				else
 				{
-					if (ok)
+					if (horizontal)
 					{ MoveDisCurs(disCursX + 1, disCursY, X_tiles()); }
 					else
 					{
@@ -342,26 +341,26 @@ public partial class MainWindow : Window
 		/// </summary>
 		private void DisCursNext()
 		{
-			bool ok = true;
-			bool want = true;
+			bool horizontal = true;
+			bool vertical = true;
 
 			if (disCursX < X_tiles() - 1)
-			{ ok = true; }
+			{ horizontal = true; }
 			else
-			{ ok = false; }
+			{ horizontal = false; }
 			if (disCursY < Y_tiles() - 1)
-			{ want = true; }
+			{ vertical = true; }
 			else
-			{ want = false; }
-			if (want && ok)
+			{ vertical = false; }
+			if (vertical && horizontal)
 			{ MoveDisCurs(disCursX + 1, disCursY + 1, X_tiles()); }
 			else
 			{
-				if (want)
+				if (vertical)
 				{ MoveDisCurs(disCursX, disCursY + 1, X_tiles()); }
 				else
 				{
-					if (ok)
+					if (horizontal)
 					{ MoveDisCurs(disCursX + 1, disCursY, X_tiles()); }
 					else
 					{
@@ -396,10 +395,10 @@ public partial class MainWindow : Window
 		/// </summary>
 		public void HideTiles()
 		{
-			int nx_x_Y_T = X_tiles()*Y_tiles();
+			int NXY = X_tiles()*Y_tiles();
 
-			loadedZorderForCubes = new int[nx_x_Y_T];
-			for (int loop = 0; loop < nx_x_Y_T; loop++)
+			loadedZorderForCubes = new int[NXY];
+			for (int loop = 0; loop < NXY; loop++)
 			{
 				if (myCubes[loop].group.Transform.Value.OffsetZ == 0)
 				{ loadedZorderForCubes[loop] = 0; }
@@ -470,10 +469,10 @@ public partial class MainWindow : Window
 			if (Shisen.Properties.Settings.Default.firstRun)
 			{
 				string localLanguage;
-				System.Globalization.CultureInfo a = System.Globalization.CultureInfo.CurrentCulture;
+				System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
 				// Takes the upper-case two-letter prefix of the culture name, so "fr-CA" gives
 				// "FR". The culture name must be at least two characters long.
-				localLanguage = a.Name.ToUpper().Substring(0, 2);
+				localLanguage = culture.Name.ToUpper().Substring(0, 2);
 
 				if (localLanguage == "NO")
 				{
@@ -489,7 +488,7 @@ public partial class MainWindow : Window
 					// part included. So "de-DE" matches "DE" and "nb-NO" matches "NO". The prefix
 					// above matches too, so "fr-CA" gives "FR". If more than one entry matches,
 					// the last one in languageList wins.
-					if (a.Name.Contains(ShiNLS.languageList[loop]) || localLanguage == ShiNLS.languageList[loop])
+					if (culture.Name.Contains(ShiNLS.languageList[loop]) || localLanguage == ShiNLS.languageList[loop])
 					{
 						localLanguage = ShiNLS.languageList[loop];
 						ShiNLS.curLanguage = ShiNLS.languageList[loop];
