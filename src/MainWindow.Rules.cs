@@ -439,19 +439,19 @@ namespace Shisen
             plnk.x2 = -1;
             plnk.y1 = -1;
             plnk.y2 = -1;
-            for (int i = 0; i < Y_tiles(); i++){
-                for (int j = 0; j < X_tiles(); j++){
-                    if (GetField(j, i) != EMPTY){
-                        int k = GetField(j, i);
-                        for (int l = i; l < Y_tiles(); l++){
-                            for (int i1 = (l != i) ? 0 : (j + 1); i1 < X_tiles(); i1++){
-                                if ((l == i && i1 > j || l != i) && GetField(i1, l) == k)
+            for (int row = 0; row < Y_tiles(); row++){
+                for (int col = 0; col < X_tiles(); col++){
+                    if (GetField(col, row) != EMPTY){
+                        int tile = GetField(col, row);
+                        for (int row2 = row; row2 < Y_tiles(); row2++){
+                            for (int col2 = (row2 != row) ? 0 : (col + 1); col2 < X_tiles(); col2++){
+                                if ((row2 == row && col2 > col || row2 != row) && GetField(col2, row2) == tile)
                                 {
-                                    plnk.x1 = j;
-                                    plnk.y1 = i;
-                                    plnk.x2 = i1;
-                                    plnk.y2 = l;
-                                    plnk.tile = k;
+                                    plnk.x1 = col;
+                                    plnk.y1 = row;
+                                    plnk.x2 = col2;
+                                    plnk.y2 = row2;
+                                    plnk.tile = tile;
                                     if (FindPath(plnk)){
                                         return true;
                                     }
@@ -466,18 +466,19 @@ namespace Shisen
         }
 
         private void FallTile(bool NoDisplay, bool Demo){
-            // ai[x] is the row of the topmost tile in column x, or Y_tiles() for an empty column.
-            int[] ai = new int[X_tiles()];
+            // topRow[x] is the row of the topmost tile in column x, or Y_tiles() for an empty
+            // column.
+            int[] topRow = new int[X_tiles()];
             int j = 0,
                 from_y, to_y, to_x, from_x, height;
             for (from_x = 0; from_x < X_tiles(); from_x++) {
-                ai[from_x] = 0;
+                topRow[from_x] = 0;
             }
             for (from_x = 0; from_x < X_tiles(); from_x++) {
-                ai[from_x] = Y_tiles();
+                topRow[from_x] = Y_tiles();
                 for (from_y = 0; from_y < Y_tiles(); from_y++) {
                     if (GetField(from_x, from_y) != EMPTY) {
-                        ai[from_x] = from_y;
+                        topRow[from_x] = from_y;
                         break;
                     }
                 }
@@ -486,26 +487,26 @@ namespace Shisen
             // Picks the neighbouring pair with the largest height difference. Because the
             // comparison is strict, the leftmost pair wins a tie.
             for (from_x = 0; from_x < X_tiles() - 1; from_x++) {
-                if (Math.Abs(ai[from_x] - ai[from_x + 1]) > Math.Abs(height)) {
-                    height = ai[from_x] - ai[from_x + 1];
+                if (Math.Abs(topRow[from_x] - topRow[from_x + 1]) > Math.Abs(height)) {
+                    height = topRow[from_x] - topRow[from_x + 1];
                     j = from_x;
                 }
             }
             // A difference of one row is left alone. Otherwise the top tile of the taller column
-            // slides onto the cell just above the shorter neighbour's top. Example with 6 rows: ai
-            // = {6, 3} gives height 3, and the tile at (1,3) moves to (0,5). Only one tile moves
-            // per call.
+            // slides onto the cell just above the shorter neighbour's top. Example with 6 rows:
+            // topRow = {6, 3} gives height 3, and the tile at (1,3) moves to (0,5). Only one tile
+            // moves per call.
             if (Math.Abs(height) > 1){
                 if (height > 0) {
                     from_x = j + 1;
                     to_x = j;
-                    from_y = ai[from_x];
-                    to_y = ai[j] - 1;
+                    from_y = topRow[from_x];
+                    to_y = topRow[j] - 1;
                 } else {
                     from_x = j;
-                    from_y = ai[from_x];
+                    from_y = topRow[from_x];
                     to_x = j + 1;
-                    to_y = ai[to_x] - 1;
+                    to_y = topRow[to_x] - 1;
                 }
                 SetField(to_x, to_y, GetField(from_x, from_y));
                 if (!NoDisplay && GetField(from_x, from_y) != EMPTY){
@@ -528,10 +529,10 @@ namespace Shisen
 
 
         private bool FindPath(Link plnk){
-            // With the dx/dy pairs taken from ai2 and ai1, p walks up (0,-1), right (1,0), down
-            // (0,1), left (-1,0).
-            int[] ai1 = new int[] { -1, 0, 1, 0 };
-            int[] ai2 = new int[] { 0, 1, 0, -1 };
+            // With the pairs taken from dx and dy, p walks up (0,-1), right (1,0), down (0,1),
+            // left (-1,0).
+            int[] dy = new int[] { -1, 0, 1, 0 };
+            int[] dx = new int[] { 0, 1, 0, -1 };
             ClearLinkPath(plnk);
             if (FindSimplePath(plnk))
             {
@@ -543,8 +544,8 @@ namespace Shisen
             // including the one-cell ring outside the board (-1 and X_tiles()). It tries a path
             // with at most one bend from each cell, giving at most two bends in all.
             for(p=0; p<4; p++){
-                plnk.x1 = x + ai2[p];
-                plnk.y1 = y + ai1[p];
+                plnk.x1 = x + dx[p];
+                plnk.y1 = y + dy[p];
                 while (GetField(plnk.x1, plnk.y1) == EMPTY && plnk.x1 >= -1 && plnk.x1 <= X_tiles() && plnk.y1 >= -1 && plnk.y1 <= Y_tiles())
                 {
                     if (FindSimplePath(plnk)){
@@ -560,8 +561,8 @@ namespace Shisen
                         plnk.y1 = y;
                         return true;
                     }
-                    plnk.x1 += ai2[p];
-                    plnk.y1 += ai1[p];
+                    plnk.x1 += dx[p];
+                    plnk.y1 += dy[p];
                 }
             }
 
@@ -1083,22 +1084,22 @@ namespace Shisen
         public void LeftMouseClicked(int Placement){
             // A placement is row * X_tiles() + column. Example on a 14-wide board: 31 gives column
             // 3, row 2.
-            int i = Placement % X_tiles();
-            int l = Placement / X_tiles();
+            int col = Placement % X_tiles();
+            int row = Placement / X_tiles();
 
 	    ClearMark(-2);
-            if (i >= 0 && i < X_tiles() && l >= 0 && l < Y_tiles()){
-                Marked(i,l);
+            if (col >= 0 && col < X_tiles() && row >= 0 && row < Y_tiles()){
+                Marked(col,row);
             }
         }
 
 	public void RightMouseClicked(int Placement){
             int x = Placement % X_tiles();
             int y = Placement / X_tiles();
-            int i = GetField(x, y);
+            int tile = GetField(x, y);
 
             // Right-clicking an empty cell only signals an error and clears the marks.
-            if(i==EMPTY){
+            if(tile==EMPTY){
 		MarkError();
                 ClearMark(-2);
                 return;
@@ -1107,20 +1108,20 @@ namespace Shisen
             // Any pending first selection is dropped before every tile of the clicked kind is
             // marked with -2 and highlighted.
             if(mark_x != -1 && mark_y != -1){
-                int i1 = mark_x;
-                int k1 = mark_y;
+                int markX = mark_x;
+                int markY = mark_y;
                 mark_x = -1;
                 mark_y = -1;
-                firstMarker = ResetSquareMarker(firstMarker, k1 * X_tiles() + i1);
+                firstMarker = ResetSquareMarker(firstMarker, markY * X_tiles() + markX);
             }
-            for(int j=0; j<X_tiles(); j++){
-                for(int l=0; l<Y_tiles(); l++){
-                    if(i == GetField(j,l)){
-                        SetMark(j, l, -2);
-                        SetSquareMarker(255,255,0,0, (l * X_tiles() + j));
+            for(int col=0; col<X_tiles(); col++){
+                for(int row=0; row<Y_tiles(); row++){
+                    if(tile == GetField(col,row)){
+                        SetMark(col, row, -2);
+                        SetSquareMarker(255,255,0,0, (row * X_tiles() + col));
                     } else {
-                        if( i == -2){
-                            SetMark(j, l, 0);
+                        if( tile == -2){
+                            SetMark(col, row, 0);
                         }
                     }
                 }
