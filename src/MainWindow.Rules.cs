@@ -230,7 +230,7 @@ namespace Shisen
 
         public void Attraction(bool NoDisplay){
             int x, y;
-            bool l1, ll = true, return_value;
+            bool seenTiles, restEmpty = true, return_value;
             int line;
 
             // One gap is closed per pass, columns before rows, and the loop repeats until a pass
@@ -238,68 +238,68 @@ namespace Shisen
             do{
                 return_value = false;
                 line = -1;
-                l1 = false;
+                seenTiles = false;
                 // line becomes the first fully empty column after a non-empty one. A non-empty
                 // column found later resets it to -1 before the outer loop can stop.
                 for (x = 0; x < X_tiles(); x++) {
-                    if(l1 && line!=-1)
+                    if(seenTiles && line!=-1)
                         break;
                     for (y = 0; y < Y_tiles(); y++) {
                         if(GetField(x, y) != EMPTY){
-                            l1 = true;
+                            seenTiles = true;
                             line = -1;
                             break;
                         }
-                        if(l1)
+                        if(seenTiles)
                             line = x;
                     }
                 }
                 // An empty column only counts as a gap if some column to its right still has
                 // tiles. Trailing empty columns are ignored.
                 if(line != -1){
-                    ll = true;
+                    restEmpty = true;
                     for (x = line + 1; x < X_tiles(); x++) {
                         for (y = 0; y < Y_tiles(); y++) {
                             if (GetField(x, y) != EMPTY) {
-                                ll = false;
+                                restEmpty = false;
                                 break;
                             }
                         }
-                        if(!ll)
+                        if(!restEmpty)
                             break;
                     }
                 }
-                if(ll)
+                if(restEmpty)
                     line = -1;
                 if(line==-1){
-                    l1 = false;
+                    seenTiles = false;
                     for (y = 0; y < Y_tiles(); y++) {
-                        if(l1 && line!=-1)
+                        if(seenTiles && line!=-1)
                             break;
                         for (x = 0; x < X_tiles(); x++) {
                             if(GetField(x, y) != EMPTY){
-                                l1 = true;
+                                seenTiles = true;
                                 line = -1;
                                 break;
                             }
-                            if(l1)
+                            if(seenTiles)
                                 line=y;
                         }
                     }
                     if(line!=-1){
-                        ll = true;
+                        restEmpty = true;
                         for (y = line + 1; y < Y_tiles(); y++) {
                             for (x = 0; x < X_tiles(); x++) {
                                 if (GetField(x, y) != EMPTY) {
-                                    ll = false;
+                                    restEmpty = false;
                                     break;
                                 }
                             }
-                            if(!ll)
+                            if(!restEmpty)
                                 break;
                         }
                     }
-                    if(ll)
+                    if(restEmpty)
                         line = -1;
 
                     if(line != -1){
@@ -575,14 +575,14 @@ namespace Shisen
         }
 
         private bool FindSimplePath(Link lnk){
-            bool flag = false;
+            bool found = false;
             if (CanMakePath(lnk.x1, lnk.y1, lnk.x2, lnk.y2))
             {
                 lnk.linkPath[0].x = lnk.x1;
                 lnk.linkPath[0].y = lnk.y1;
                 lnk.linkPath[1].x = lnk.x2;
                 lnk.linkPath[1].y = lnk.y2;
-                flag = true;
+                found = true;
             }
             else if (lnk.x1 != lnk.x2 && lnk.y1 != lnk.y2)
             {
@@ -594,7 +594,7 @@ namespace Shisen
                     lnk.linkPath[1].y = lnk.y1;
                     lnk.linkPath[2].x = lnk.x2;
                     lnk.linkPath[2].y = lnk.y2;
-                    flag = true;
+                    found = true;
                 }
                 else if (GetField(lnk.x1, lnk.y2) == EMPTY && CanMakePath(lnk.x1, lnk.y1, lnk.x1, lnk.y2) && CanMakePath(lnk.x1, lnk.y2, lnk.x2, lnk.y2))
                 {
@@ -604,10 +604,10 @@ namespace Shisen
                     lnk.linkPath[1].y = lnk.y2;
                     lnk.linkPath[2].x = lnk.x2;
                     lnk.linkPath[2].y = lnk.y2;
-                    flag = true;
+                    found = true;
                 }
             }
-            return flag;
+            return found;
         }
 
         public void SetGravityFlag(bool b){
