@@ -293,16 +293,16 @@ namespace Shisen
 
             switch (mode)
             {
-                case 1:
+                case (int)MainWindow.GameMode.Normal:
                     b = ShiNLS.GetString(66, ShiNLS.curLanguage);
                     break;
-                case 2:
+                case (int)MainWindow.GameMode.Gravity:
                     b = ShiNLS.GetString(67, ShiNLS.curLanguage);
                     break;
-                case 3:
+                case (int)MainWindow.GameMode.FallGravity:
                     b = ShiNLS.GetString(68, ShiNLS.curLanguage);
                     break;
-                case 4:
+                case (int)MainWindow.GameMode.Attraction:
                     b = ShiNLS.GetString(69, ShiNLS.curLanguage);
                     break;
             }

@@ -104,13 +104,13 @@ namespace Shisen
         {
             switch (Shisen.Properties.Settings.Default.gameMode)
             {
-                case 1: ShiNLS.GetString(60, ShiNLS.curLanguage);
+                case (int)GameMode.Normal: ShiNLS.GetString(60, ShiNLS.curLanguage);
                     break;
-                case 2: ShiNLS.GetString(61, ShiNLS.curLanguage);
+                case (int)GameMode.Gravity: ShiNLS.GetString(61, ShiNLS.curLanguage);
                     break;
-                case 3: ShiNLS.GetString(62, ShiNLS.curLanguage);
+                case (int)GameMode.FallGravity: ShiNLS.GetString(62, ShiNLS.curLanguage);
                     break;
-                case 4: ShiNLS.GetString(63, ShiNLS.curLanguage);
+                case (int)GameMode.Attraction: ShiNLS.GetString(63, ShiNLS.curLanguage);
                     break;
                 default: ShiNLS.GetString(60, ShiNLS.curLanguage);
                     break;
@@ -345,7 +345,7 @@ namespace Shisen
             // cleared. When adding a mode, keep all three groups in step.
             switch (Shisen.Properties.Settings.Default.gameMode)
             {
-                case 1:
+                case (int)GameMode.Normal:
                     {
                         normalToolStripMenuItem.IsChecked = true;
                         gravityToolStripMenuItem.IsChecked = false;
@@ -360,7 +360,7 @@ namespace Shisen
                         SetAttractFlag(false);
                         break;
                     }
-                case 2:
+                case (int)GameMode.Gravity:
                     {
                         normalToolStripMenuItem.IsChecked = false;
                         gravityToolStripMenuItem.IsChecked = true;
@@ -375,7 +375,7 @@ namespace Shisen
                         SetAttractFlag(false);
                         break;
                     }
-                case 3:
+                case (int)GameMode.FallGravity:
                     {
                         normalToolStripMenuItem.IsChecked = false;
                         gravityToolStripMenuItem.IsChecked = false;
@@ -390,7 +390,7 @@ namespace Shisen
                         SetAttractFlag(false);
                         break;
                     }
-                case 4:
+                case (int)GameMode.Attraction:
                     {
                         normalToolStripMenuItem.IsChecked = false;
                         gravityToolStripMenuItem.IsChecked = false;

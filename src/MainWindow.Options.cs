@@ -565,7 +565,7 @@ namespace Shisen {
             SetGravButton (false);
             SetFallButton (false);
             SetAttrButton (false);
-            Properties.Settings.Default.gameMode = 1;
+            Properties.Settings.Default.gameMode = (int)GameMode.Normal;
             Properties.Settings.Default.Save ();
             // The flags and the saved mode change before this check, so Solvable runs after the
             // switch. The current board stays only while it is an untouched deal that is solvable
@@ -593,7 +593,7 @@ namespace Shisen {
             SetGravButton (true);
             SetFallButton (false);
             SetAttrButton (false);
-            Properties.Settings.Default.gameMode = 2;
+            Properties.Settings.Default.gameMode = (int)GameMode.Gravity;
             Properties.Settings.Default.Save ();
             if (CanUndo () || CanRedo () || !Solvable (false)) {
                 NewGame ();
@@ -617,7 +617,7 @@ namespace Shisen {
             SetGravButton (false);
             SetFallButton (true);
             SetAttrButton (false);
-            Properties.Settings.Default.gameMode = 3;
+            Properties.Settings.Default.gameMode = (int)GameMode.FallGravity;
             Properties.Settings.Default.Save ();
             if (CanUndo () || CanRedo () || !Solvable (false)) {
                 NewGame ();
@@ -641,7 +641,7 @@ namespace Shisen {
             SetGravButton (false);
             SetFallButton (false);
             SetAttrButton (true);
-            Properties.Settings.Default.gameMode = 4;
+            Properties.Settings.Default.gameMode = (int)GameMode.Attraction;
             Properties.Settings.Default.Save ();
             if (CanUndo () || CanRedo () || !Solvable (false)) {
                 NewGame ();
